@@ -1,0 +1,7 @@
+using psc;
+using std;
+
+namespace pb2cs
+{
+
+}

@@ -1,0 +1,6 @@
+using std;
+
+
+namespace pb2cs
+{
+}

@@ -1,0 +1,5 @@
+using std;
+
+namespace psc
+{
+}

@@ -1,0 +1,6 @@
+using psc.ast;
+using std;
+
+namespace psc
+{
+}

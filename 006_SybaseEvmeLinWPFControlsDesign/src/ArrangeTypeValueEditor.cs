@@ -1,0 +1,7 @@
+namespace Sybase.EvmeLin.WPF.Controls.Design
+{
+    public class ArrangeTypeValueEditor : EnumValueEditor
+    {
+        public ArrangeTypeValueEditor() : base("") { }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace Sybase.EvmeLin.WPF.Controls.Design
+{
+    public class BorderStyleValueEditor : EnumValueEditor
+    {
+        public BorderStyleValueEditor() : base("BorderStyleInlineEditorTemplate") { }
+ 
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Windows.Data;
+
+namespace Sybase.EvmeLin.WPF.Controls.Design
+{
+    public class MaxSelectCountConverter : IValueConverter
+    {
+        #region IValueConverter Members
+
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (value != null)
+            {
+                short ret = 0;
+
+                try
+                {
+                    ret = short.Parse(value.ToString());
+                }
+                catch (Exception)
+                {
+                    ret = -1;
+                }
+
+                if (ret < 0)
+                {
+                    if (!EditorResources.Instance.bShowingError)
+                    {
+                        EditorResources.Instance.bShowingError = true;
+                        System.Windows.MessageBox.Show(Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.MaxSelectCountErrorMsg, Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.MaxSelectCountErrorTitle);
+                        EditorResources.Instance.bShowingError = false;
+                    }
+                    return (short)0;
+                }
+                else if (ret > 360)
+                {
+                    if (!EditorResources.Instance.bShowingError)
+                    {
+                        EditorResources.Instance.bShowingError = true;
+                        System.Windows.MessageBox.Show(Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.MaxSelectCountErrorMsg, Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.MaxSelectCountErrorTitle);
+                        EditorResources.Instance.bShowingError = false;
+                    }
+                    return (short)360;
+                }
+
+                return ret;
+            }
+            return null;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,12 @@
+namespace Sybase.EvmeLin.WPF.Controls.Design 
+{
+    public class MenuListDialogPropertyValueEditor : PBObjectDialogPropertyValueEditor
+    {
+        public MenuListDialogPropertyValueEditor()
+            : base("Menu")
+        {
+           
+        }
+
+      }
+}

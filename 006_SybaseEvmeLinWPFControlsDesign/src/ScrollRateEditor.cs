@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Windows.Design.PropertyEditing;
+using Microsoft.Windows.Design.Model;
+
+namespace Sybase.EvmeLin.WPF.Controls.Design
+{
+    public class ScrollRateEditor : PropertyValueEditor
+    {
+        public ScrollRateEditor()
+        {
+            this.InlineEditorTemplate = EditorResources.Instance["ScrollRateInlineEditorTemplate"] as DataTemplate;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PBWebservicesTools
+{
+	public interface ArgumentVisitor: WSVisitor
+	{
+		int visit( MethodArgument ma );
+	}
+}

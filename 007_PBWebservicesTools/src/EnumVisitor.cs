@@ -1,0 +1,9 @@
+using System;
+
+namespace PBWebservicesTools
+{
+	public interface EnumVisitor: WSVisitor
+	{
+		int visit(Type T);
+	}
+}

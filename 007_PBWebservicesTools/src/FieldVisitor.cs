@@ -1,0 +1,10 @@
+using System;
+using System.Reflection;
+
+namespace PBWebservicesTools
+{
+	public interface FieldVisitor: WSVisitor
+	{
+		int visit(Type T, string Name, ICustomAttributeProvider Attrs);
+	}
+}

@@ -1,0 +1,7 @@
+namespace PBWebservicesTools
+{
+	public interface ObjectVisitor: WSVisitor
+	{
+		int visit( ReferencedNVO nvo );
+	}
+}

@@ -1,0 +1,7 @@
+namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
+{
+    interface IDiagnosticsService
+    {
+        void ShowWindow();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
+{
+    using Microsoft.Windows.Design.Model;
+
+    interface IOriginalNameService
+    {
+        string GetOriginalName();
+        void SetOriginalName(string name);
+    }
+}

@@ -1,0 +1,9 @@
+namespace PBIntelligentUpdater
+{
+  public struct Permission
+  {
+      
+      public string PermissionName;
+      public string PermissionDetail;
+  }
+}

@@ -1,0 +1,9 @@
+namespace PBIntelligentUpdater
+{
+    public enum UpdateStrategyMode
+    {
+        NoUpdate,
+        BeforeAppStartup,
+        AfterAppStartup
+    }
+}

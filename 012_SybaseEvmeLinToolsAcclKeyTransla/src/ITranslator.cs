@@ -1,0 +1,7 @@
+namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
+{
+    interface ITranslator
+    {       
+        void Translate();
+    }
+}
