@@ -463,12 +463,4 @@ namespace Pribemex.EvmeLin.WPFTools.Common
 
         #endregion
     }
-
-    public class WindowGeneric
-    {
-        public static IntPtr EvmeLinOwner { get; set; }
-
-        public static int CloseType { get; set; }
-        public static string InitialDirectory { get; set; }
-    }
 }
