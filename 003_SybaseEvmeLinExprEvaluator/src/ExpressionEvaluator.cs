@@ -1521,6 +1521,9 @@ public class ExprUnary : ExprExpression
 		object oper1 = _expr.calculate();
 		switch (_op)
 		{
+		case UnaryOperator.UO_PLUS:
+			result = oper1;
+			break;
 		case UnaryOperator.UO_DASH:
 			result = CalculateOp.unaryDash(oper1);
 			break;
@@ -1678,6 +1681,9 @@ public class ExprBinary : ExprExpression
 			break;
 		case BinaryOperator.BO_SLASH:
 			result = CalculateOp.SLASH(oper, oper2);
+			break;
+		case BinaryOperator.BO_CARET:
+			result = Math.Pow(Convert.ToDouble(oper), Convert.ToDouble(oper2));
 			break;
 		}
 		_name = result.ToString();
