@@ -79,6 +79,13 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
             {
                 this.OnExitEvent(this);
             };
+            this.SendMessage += (string key, object message) =>
+            {
+                if (key == "Path")
+                {
+                    this._ribbonBarGeneratorView.SetCurrentPath(message as string);
+                }
+            };
         }
 
         public bool Open()

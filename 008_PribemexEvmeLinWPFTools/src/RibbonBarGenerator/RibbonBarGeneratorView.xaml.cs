@@ -45,7 +45,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
         /// 如果沒有要求開啟或是儲存位置時，會顯示目前位置
         /// </summary>
         /// <param name="path"></param>
-        private void SetCurrentPath(string path)
+        internal void SetCurrentPath(string path)
         {
             // When an XML directory is known, the title shows it and the current directory changes
             // only if it differs from path. Otherwise the title is cleared, and both the view

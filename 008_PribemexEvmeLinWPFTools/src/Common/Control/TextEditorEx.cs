@@ -59,6 +59,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 {
                     TextEditorSetting setting = (e.NewValue as TextEditorSetting);
                     ctl.Options = setting.Options;
+                    ctl.TextArea.IndentationStrategy = setting.IndentationStrategy;
                 }
             }
         }

@@ -30,6 +30,8 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         private int offset = 0;
         //子串的结束偏移量，和父类的不同，是刚好的结束偏移量
         private int endoffset = 0;
+        //是否读取过
+        private bool isRead = false;
 
         #endregion 私有字段
 
@@ -94,11 +96,11 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         /// </summary>
         public bool Read()
         {
-            // An endoffset of zero means nothing has been read yet; the name then runs from index
-            // 0 to just before the first whitespace, 0 to 3 for "item id='7'/".
-            if (endoffset == 0)
+            // The first Read takes the name, from index 0 to just before the first whitespace, 0
+            // to 3 for "item id='7'/".
+            if (!isRead)
             {
-                //是否读取过
+                isRead = true;
                 ElementType = ElementParseType.ElementName;
                 //这句话的作用是可以适应让<搭在元素名上，也可行
                 for (int index = endoffset + 1; index < _element.Length; index++)

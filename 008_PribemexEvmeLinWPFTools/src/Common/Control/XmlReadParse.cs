@@ -60,17 +60,14 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 offset = _xml.IndexOf("<", offset + MaxLength);
                 if (offset == -1)
                     return false;
-                if (_xml.Length < 2)
-                    return false;
                 // '!' gives a comment or, for any other '<!', CDATA; '/' gives an end element; '?'
-                // a declaration; a letter or digit an element; anything else None.
-                char ch = _xml[offset + 1];
+                // a declaration; a letter or digit an element; anything else None, also a '<' that
+                // ends the text.
+                char ch = offset + 1 < _xml.Length ? _xml[offset + 1] : '\0';
                 switch (ch)
                 {
                     case '!':
-                        if (_xml.Length < 5)
-                            return false;
-                        if (_xml.Substring(offset, 4) == "<!--")
+                        if (string.CompareOrdinal(_xml, offset, "<!--", 0, 4) == 0)
                         {
                             this.NodeType = XmlNodeParseType.Comment;
                             // A comment ends on the '>' of the first "-->", hence the match index
@@ -150,9 +147,10 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 else
                 {//如果没有发现下一个<，那么当前的就是结束，<必须在结束字符前
                     // With no later '<' the tag ends at the last '>' of the whole text; the second
-                    // Read of "<a x='1'/><b>" gets endoffset 11 and maxLength 3.
+                    // Read of "<a x='1'/><b>" gets endoffset 11 and maxLength 3. A tag with no '>'
+                    // of its own, such as a text ending in "<b", gets -1.
                     rightEndIndex = _xml.LastIndexOf(">");
-                    endoffset = rightEndIndex;
+                    endoffset = rightEndIndex > offset ? rightEndIndex : -1;
                     maxLength = _xml.Length - offset;
                 }
 

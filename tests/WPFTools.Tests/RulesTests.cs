@@ -1,0 +1,97 @@
+// The Shortcut attribute check, the shipped default text against the shipped schema, and the
+// generator's settings in an INI file.
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Pribemex.EvmeLin.WPFTools.Common.Control;
+using Pribemex.EvmeLin.WPFTools.Common.Helper;
+using Pribemex.EvmeLin.WPFTools.RibbonBarGenerator;
+using Xunit;
+
+public class RulesTests
+{
+    [Theory]
+    [InlineData("Ctrl+S", true)]
+    [InlineData("alt + shift + ctrl + F12", true)]
+    [InlineData("Shift+Del", true)]
+    [InlineData("F5", true)]
+    [InlineData("", true)]
+    [InlineData("Ctrl+", false)]
+    [InlineData("Ctrl+Ctrl+S", false)]
+    [InlineData("Ctrl-S", false)]
+    [InlineData("F13", false)]
+    [InlineData("Ctrl+Home", false)]
+    public void ShortcutAttribute(string value, bool valid)
+    {
+        Assert.Equal(valid, ShortcutAttributeValidation.IsValidation(value));
+    }
+
+    private static List<string> Validate(string xml)
+    {
+        var errors = new List<string>();
+        var settings = new XsdReadSettings("RibbonBar.xsd").Settings;
+        settings.ValidationEventHandler += (sender, e) => errors.Add(e.Message);
+        using (var reader = XmlReader.Create(new StringReader(xml), settings))
+        {
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.MoveToAttribute("Shortcut")
+                    && !ShortcutAttributeValidation.IsValidation(reader.Value))
+                {
+                    errors.Add("Shortcut " + reader.Value);
+                }
+            }
+        }
+        return errors;
+    }
+
+    [Fact]
+    public void DefaultText_IsValidAgainstTheSchema()
+    {
+        string demo = RibbonBarDemoRead.Load();
+
+        Assert.StartsWith("<RibbonBar>", demo);
+        Assert.Empty(Validate(demo));
+        Assert.Equal(2, Validate("<RibbonBar><Category Text=\"a\" Colour=\"red\"><Panel Text=\"p\"><Button Text=\"b\" Shortcut=\"Ctrl+\" /></Panel></Category></RibbonBar>").Count);
+    }
+
+    [Fact]
+    public void StringTables_AreFoundUnderTheNamesTheLangClassesUse()
+    {
+        Assert.Equal("RibbonBar Generator Editor", RibbonBarLang.NewTitleWindow);
+        Assert.Equal("Help F1", RibbonBarLang.Help);
+        Assert.NotEmpty(Pribemex.EvmeLin.WPFTools.Common.CommonLang.SaveFileDialogExists);
+        Assert.NotEmpty(SearchReplaceLang.NoMatchesFoundText);
+    }
+
+    [Fact]
+    public void IniSettings_RoundTrip()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "WPFToolsTests_" + System.Guid.NewGuid().ToString("N") + ".ini");
+        try
+        {
+            File.WriteAllLines(file, new[] { "[Other]", "WordWrap=7", "", "[RibbonBarXmlEdit]", "ShowLineNumbers=1" });
+            var ini = new IniFileHelper(file);
+            ini.WriteStingValue("RibbonBarXmlEdit", "WordWrap", "1");
+            ini.WriteStingValue("ribbonbarxmledit", "showlinenumbers", "0");
+            ini.WriteStingValue("RibbonBarXmlEdit", "XmlCurrentDirectory", null);
+            ini.WriteStingValue("New", "DynamicInterval", "250");
+
+            var again = new IniFileHelper(file);
+            string wordWrap = "x", lineNumbers = "x", other = "x", interval = "x", missing = "default";
+            Assert.True(again.ReadStringValue("RibbonBarXmlEdit", "WordWrap", ref wordWrap));
+            again.ReadStringValue("RibbonBarXmlEdit", "ShowLineNumbers", ref lineNumbers);
+            again.ReadStringValue("Other", "WordWrap", ref other);
+            again.ReadStringValue("New", "DynamicInterval", ref interval);
+            Assert.False(again.ReadStringValue("RibbonBarXmlEdit", "XmlCurrentDirectory", ref missing));
+            Assert.Equal(new[] { "1", "0", "7", "250", "default" }, new[] { wordWrap, lineNumbers, other, interval, missing });
+
+            again.WriteStingValue("RibbonBarXmlEdit", "WordWrap", null);
+            Assert.False(new IniFileHelper(file).ReadStringValue("RibbonBarXmlEdit", "WordWrap", ref missing));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+}
