@@ -314,16 +314,16 @@ namespace PBIntelligentUpdater
             _strDeploymentManifestFileWithNoPath = _strDeploymentManifestFileWithNoPath.Replace(" ","");
             switch (_publishProperty.Security.SecurityTypeID)
             {
-                case (int)SecurityTypes.FullTrust:
+                case (int)Security.FullTrust:
                     _strSecurity = "FullTrust";
                     break;
-                case (int)SecurityTypes.LocalIntranet:
+                case (int)Security.LocalIntranet:
                     _strSecurity = "LocalIntranet";
                     break;
-                case (int)SecurityTypes.Internet:
+                case (int)Security.Internet:
                     _strSecurity = "Internet";
                     break;
-                case (int)SecurityTypes.Custom:
+                case (int)Security.Custom:
                     _strSecurity = "LocalIntranet";
                     break;
                 default:
@@ -1298,7 +1298,7 @@ namespace PBIntelligentUpdater
                         String strTmp = tmpNode.Attributes["name"].Value;
                         foreach (PublishFileType fileType in _publishProperty.ResourceFiles)
                         {
-                            if (fileType.Status == (int)PublishFileTypes.ApplicationData
+                            if (fileType.Status == (int)PublishStatus.Data
                                 && strTmp.Equals(fileType.FileName, StringComparison.CurrentCultureIgnoreCase))
                             {
                                 isModified = true;
@@ -1311,7 +1311,7 @@ namespace PBIntelligentUpdater
                     }
                 }
             }
-            if (_publishProperty.Security.SecurityTypeID != (int)SecurityTypes.FullTrust)
+            if (_publishProperty.Security.SecurityTypeID != (int)Security.FullTrust)
             {
                 isModified = true;
                 for (int i = 0; i < rootNode.ChildNodes.Count; i++)
@@ -1436,13 +1436,13 @@ namespace PBIntelligentUpdater
                                 {
                                     XmlNode updateNode = subscriptionNode.ChildNodes[iTag2];
                                     updateNode.RemoveAll();
-                                    if (_publishProperty.Update.UpdateMode == (int)UpdatePolicyMode.UpdateBeforeAppStart)
+                                    if (_publishProperty.Update.UpdateMode == (int)UpdateStrategyMode.BeforeAppStartup)
                                     {
                                         XmlElement tmpNode;
                                         tmpNode = xmlDocTmp.CreateElement("beforeApplicationStartup");
                                         updateNode.AppendChild(tmpNode);
                                     }
-                                    else if (_publishProperty.Update.UpdateMode == (int)UpdatePolicyMode.UpdateAccordingFrequency)
+                                    else if (_publishProperty.Update.UpdateMode == (int)UpdateStrategyMode.AfterAppStartup)
                                     {
                                         XmlElement tmpNode;
 

@@ -444,6 +444,15 @@ namespace PBIntelligentUpdater
 						}
 					}
 				}
+				else if(strfolder[0] == '/')
+				{
+					//disk of this system (rooted at '/')
+					if(strfolder[strfolder.Length - 1] != '/')
+					{
+						strfolder = strfolder + "/";
+					}
+					return (int)PathType.DISK;
+				}
 				else if(strfolder.Substring(0,2) == "\\\\")
 				{
 					//network path

@@ -19,14 +19,6 @@ namespace PBIntelligentUpdater
 
             PublishEngine pe = new PublishEngine();
 
-            string pbiuXmlfile;
-            pbiuXmlfile = FileHelper.validateLocalPath(args[0]);
-            if (pbiuXmlfile == null || !pbiuXmlfile.ToLower().EndsWith(".xml"))
-            {
-                PublishLogger.LogError("Invalid params!" + "\r\nPlease enter:\"pbiu xmlFilename\"");
-                return 1;
-            }
-
             if (args.Length == 1)
                 PublishVariable.v_bReportErrorToFile = false;
             else if (args.Length == 2)
@@ -40,6 +32,14 @@ namespace PBIntelligentUpdater
                 }
             }
             else
+            {
+                PublishLogger.LogError("Invalid params!" + "\r\nPlease enter:\"pbiu xmlFilename\"");
+                return 1;
+            }
+
+            string pbiuXmlfile;
+            pbiuXmlfile = FileHelper.validateLocalPath(args[0]);
+            if (pbiuXmlfile == null || !pbiuXmlfile.ToLower().EndsWith(".xml"))
             {
                 PublishLogger.LogError("Invalid params!" + "\r\nPlease enter:\"pbiu xmlFilename\"");
                 return 1;
@@ -59,7 +59,7 @@ namespace PBIntelligentUpdater
             {
                 PublishLogger.LogException(e);
                 PublishLogger.LogError(PBIntelligentUpdater.res.ResourceMessage.ID_ERROR_PUBLISH);
-                return 0;
+                return 1;
             }
 
             if (PublishVariable.v_bHasError)
