@@ -533,9 +533,9 @@ internal partial class Module1
 		if (AcquireLock() == flag)
 		{
 			System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-			onExitBegin = (delegate*<void>*)EncodePointer(block.ToPointer());
-			onExitEnd = onExitBegin;
-			exitListSize = 32u;
+			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32u;
 			result = 1;
 		}
 		return result;
@@ -629,7 +629,7 @@ internal partial class Module1
 		Sybase.EvmeLin.DbgControls.IDbgBreakpoint dbgBreakpoint = WrapDebugSession.pWrapDebugSession.FindManagedBreakpoint((IPBX_Breakpoint*)self);
 		if (dbgBreakpoint == null)
 		{
-			dbgBreakpoint = WrapDebugSession.pWrapDebugSession.GetBreakPoint(*(int*)((nint)self + 8), *(int*)((nint)self + 12));
+			dbgBreakpoint = WrapDebugSession.pWrapDebugSession.GetBreakPoint((char*)*(int*)((nint)self + 8), *(int*)((nint)self + 12));
 			if (dbgBreakpoint == null)
 			{
 				return true;
@@ -648,7 +648,7 @@ internal partial class Module1
 	internal unsafe static int RoutineBreakpoint_SetInterval(CRoutineBreakpoint* self, int interval)
 	{
 		*(int*)((nint)self + 24) = interval;
-		WrapDebugSession.pWrapDebugSession.SetIntervalBreakPoint(*(int*)((nint)self + 8), *(int*)((nint)self + 12), interval);
+		WrapDebugSession.pWrapDebugSession.SetIntervalBreakPoint((char*)*(int*)((nint)self + 8), *(int*)((nint)self + 12), interval);
 		return *(int*)((nint)self + 24);
 	}
 
@@ -1251,6 +1251,26 @@ internal partial class Module1
 		WrapDebugSession.pWrapDebugSession.Release();
 		WrapDebugSession.pWrapDebugSession.ReleaseDomain();
 		WrapDebugSession.pWrapDebugSession = null;
+	}
+
+	// A session keeps the IDE's data; the first one creates the bridge, each loads the engine.
+	internal unsafe static CWinFormDebugSession* ConstructWinFormSession(CWinFormDebugSession* self, PBNETDebuggerData* debugData)
+	{
+		self->vtable = null;
+		self->debugger = null;
+		self->activeFrame = null;
+		self->data = debugData;
+		if (WrapDebugSession.pWrapDebugSession == null)
+		{
+			WrapDebugSession.pWrapDebugSession = new WrapDebugSession();
+		}
+		WrapDebugSession.pWrapDebugSession.InitializeDomain();
+		return self;
+	}
+
+	internal unsafe static CWebFormDebugSession* ConstructWebFormSession(CWebFormDebugSession* self, PBNETDebuggerData* debugData)
+	{
+		return (CWebFormDebugSession*)ConstructWinFormSession((CWinFormDebugSession*)self, debugData);
 	}
 
 	internal unsafe static IPBX_DebugSession* PB_CreateDebugSession(PB_DebuggerData* debugData)

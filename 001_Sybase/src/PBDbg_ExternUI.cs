@@ -240,7 +240,7 @@ internal class CPBNDebugGetLocalVariableThread
 		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.STAGetLocalVariableAt(m_index);
 		if(dbgValue != null && dbgValue.Name != null)
 		{
-			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_LOCAL, 0);
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_LOCAL, null);
 		}
 	}
 }
@@ -262,7 +262,7 @@ internal class CPBNDebugGetAllLocalVariableThread
 			{
 				break;
 			}
-			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_LOCAL, 0);
+			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_LOCAL, null);
 		}
 	}
 }
@@ -281,7 +281,7 @@ internal class CPBNDebugGetSharedVariableThread
 		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.STAGetSharedVariableAt(m_index);
 		if(dbgValue != null && dbgValue.Name != null)
 		{
-			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_SHARED, 0);
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_SHARED, null);
 		}
 	}
 }
@@ -303,7 +303,7 @@ internal class CPBNDebugGetAllSharedVariableThread
 			{
 				break;
 			}
-			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_SHARED, 0);
+			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_SHARED, null);
 		}
 	}
 }
@@ -331,11 +331,11 @@ internal class CPBGetFieldByIndexThread {
 			m_dv=DbgValue;
 			if(m_bGenerateFromExpr)
 			{
-				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  0, VariableCategory.VAR_CATEGORY_EXPR_EVALUATION, 0);
+				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  0, VariableCategory.VAR_CATEGORY_EXPR_EVALUATION, null);
 			}
 			else
 			{
-				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  0, VariableCategory.VAR_CATEGORY_UNDEFINED, 0);
+				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  0, VariableCategory.VAR_CATEGORY_UNDEFINED, null);
 			}
 		}
 	}
@@ -374,6 +374,14 @@ internal class CPBFormatThread {
 	{
 		m_dv = dv;
 		m_variable = variable;
+	}
+
+	public unsafe void FormatProc()
+	{
+		if (m_dv != null && m_dv.Format != null)
+		{
+			m_strFormat = (char*)Marshal.StringToHGlobalUni(m_dv.Format);
+		}
 	}
 }
 
@@ -453,11 +461,11 @@ internal class CPBElemAtThread {
             m_dv=DbgValue;
 			if(m_bGenerateFromExpr)
 			{
-				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  m_nIndex, VariableCategory.VAR_CATEGORY_EXPR_EVALUATION, 0);
+				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  m_nIndex, VariableCategory.VAR_CATEGORY_EXPR_EVALUATION, null);
 			}
 			else
 			{
-				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  m_nIndex, VariableCategory.VAR_CATEGORY_UNDEFINED, 0);
+				m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(DbgValue,  m_nIndex, VariableCategory.VAR_CATEGORY_UNDEFINED, null);
 			}
 		}
 	}
@@ -477,7 +485,7 @@ internal class CPBNDebugGetGlobalVariableThread
 		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.STAGetGlobalVariableAt(m_index);
 		if(dbgValue != null && dbgValue.Name != null)
 		{
-			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue,0,  VariableCategory.VAR_CATEGORY_GLOBAL, 0);
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue,0,  VariableCategory.VAR_CATEGORY_GLOBAL, null);
 		}
 	}
 }
@@ -499,7 +507,7 @@ internal class CPBNDebugGetAllGlobalVariableThread
 			{
 				break;
 			}
-			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_GLOBAL, 0);
+			WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_GLOBAL, null);
 		}
 	}
 }
@@ -516,7 +524,7 @@ internal class CPBGetParentThread
 		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.STAGetParent();
 		if(dbgValue != null && dbgValue.Name != null)
 		{
-			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_PARENT, 0);
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_PARENT, null);
 		}
 	}
 }
@@ -534,7 +542,7 @@ internal class CPBGetThisThread
 		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.GetThis();
 		if(dbgValue != null && dbgValue.Name != null)
 		{
-			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_THIS, 0);
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0,  VariableCategory.VAR_CATEGORY_THIS, null);
 		}
 	}
 }
@@ -554,6 +562,15 @@ internal class CPBEvaluateExpressThread
             Module1.lstrcpyW(m_strExp, (char*)strExp);
         }
 		m_varscope = varscope;
+	}
+
+	public unsafe void EvaluateExpProc()
+	{
+		IDbgValue dbgValue = WrapDebugSession.pWrapDebugSession.m_debuger.EvaluateExpress(new string(m_strExp), m_varscope, false) as IDbgValue;
+		if (dbgValue != null)
+		{
+			m_pVariable = WrapDebugSession.pWrapDebugSession.GenerateVariable(dbgValue, 0, VariableCategory.VAR_CATEGORY_EXPR_EVALUATION, m_strExp);
+		}
 	}
 }
 
@@ -776,6 +793,12 @@ internal class RemoveBPThread
 	public unsafe RemoveBPThread(CRoutineBreakpoint* pBreakpoint)
 	{
 		m_pBreakpoint = pBreakpoint;
+	}
+
+	public unsafe void RemoveBPProc()
+	{
+		WrapDebugSession.pWrapDebugSession.m_debuger.RemoveBreakPoint(new string(m_pBreakpoint->source), m_pBreakpoint->line);
+		m_pBreakpoint->state = BreakpointState.STDOWN;
 	}
 }
 

@@ -404,6 +404,11 @@ public class WrapDebugSession : MarshalByRefObject
                         //this
                         m_this.Add(mapping);
                         break;
+
+                    case 0:
+                        // a field or element: mapped with the object variables
+                        m_objvars.Add(mapping);
+                        break;
                 }
             }
             else
@@ -869,6 +874,7 @@ public class WrapDebugSession : MarshalByRefObject
         {
             return null;
         }
+        ReleaseExpressCache();
         var evalThread = new CPBEvaluateExpressThread(expr, preferedScope);
         var thread = new System.Threading.Thread(evalThread.EvaluateExpProc);
 
@@ -1318,6 +1324,14 @@ public class WrapDebugSession : MarshalByRefObject
                     break;
                 }
             }
+            foreach (CMappingOBJVAR mapping in m_objvars)
+            {
+                if (mapping.dv == dv)
+                {
+                    m_pCurrOBJVAR = mapping;
+                    return mapping.pParent;
+                }
+            }
         }
         else
         {
@@ -1454,6 +1468,14 @@ public class WrapDebugSession : MarshalByRefObject
                 break;
             }
         }
+        foreach (CMappingOBJVAR mapping in m_objvars)
+        {
+            if (mapping.pParent == pVariable)
+            {
+                m_pCurrOBJVAR = mapping;
+                return mapping.dv;
+            }
+        }
         return mbp;
     }
 
@@ -1462,6 +1484,233 @@ public class WrapDebugSession : MarshalByRefObject
         m_debuger.SetActivateDebugeeProcessID(pID);
     }
 
+
+    // The engine: its assembly and class, loaded beside this assembly into an application domain of their own.
+    public const string EngineAssembly = "DotNetDebugEngine";
+    public const string EngineType = "DotNetDebugEngine.DebugEngine";
+
+    private static AppDomain CreateEngineDomain(string name, out IDotNetDebugInterface engine)
+    {
+        var setup = new AppDomainSetup();
+        setup.ApplicationBase = System.IO.Path.GetDirectoryName(typeof(WrapDebugSession).Assembly.Location);
+        var domain = AppDomain.CreateDomain(name, null, setup);
+        engine = (IDotNetDebugInterface)domain.CreateInstanceAndUnwrap(EngineAssembly, EngineType);
+        return domain;
+    }
+
+    public void InitializeDomain()
+    {
+        m_pAppdm = CreateEngineDomain("PBNDebugDomain", out m_debuger);
+    }
+
+    public void InitializeLiteDomain()
+    {
+        m_pLiteAppdm = CreateEngineDomain("PBNDebugLiteDomain", out m_litedebuger);
+    }
+
+    // Copies a string into memory that the IDE frees with delete.
+    unsafe private static char* NewNativeString(string s)
+    {
+        if (s == null)
+        {
+            return null;
+        }
+        var p = (char*)Module1.@new((uint)(s.Length * 2 + 2));
+        fixed (char* c = s)
+        {
+            Module1.lstrcpyW(p, c);
+        }
+        return p;
+    }
+
+    unsafe public void EnumProcesses(PBProcessInfo*** process, int* size)
+    {
+        var list = m_litedebuger.EnumProcesses();
+        var infos = (PBProcessInfo**)Module1.@new((uint)(list.Count * sizeof(PBProcessInfo*)));
+        int i = 0;
+        foreach (ProcessInfo pi in list)
+        {
+            var info = (PBProcessInfo*)Module1.@new((uint)sizeof(PBProcessInfo));
+            info->pid = pi.pid;
+            info->fname = NewNativeString(pi.fname);
+            info->title = NewNativeString(pi.title);
+            infos[i++] = info;
+        }
+        *process = infos;
+        *size = i;
+    }
+
+    public void ReleaseLocalCache() { m_locals?.Clear(); }
+    public void ReleaseGlobeCache() { m_globes?.Clear(); }
+    public void ReleaseSharedCache() { m_shared?.Clear(); }
+    public void ReleaseParentCache() { m_parent?.Clear(); }
+    public void ReleaseThisCache() { m_this?.Clear(); }
+    public void ReleaseExpressCache() { m_express?.Clear(); }
+
+    public void Release()
+    {
+        ReleaseCache();
+        ReleaseOBJCache();
+        m_bps?.Clear();
+        m_stacks?.Clear();
+    }
+
+    unsafe public IPBX_StackFrame* FindNativeStackFrame(char* source, int line, [MarshalAs(UnmanagedType.U1)] bool managed)
+    {
+        foreach (CStackWrap wrap in m_stacks)
+        {
+            var frame = (CStackFrame*)wrap.pStackFrame;
+            if ((frame->line == line) && (frame->active == managed) && (Module1.lstrcmpiW(frame->source, source) == 0))
+            {
+                return wrap.pStackFrame;
+            }
+        }
+        return null;
+    }
+
+    unsafe public IPBX_StackFrame* GetStackFrameAt(int index, IPBX_DebugSession* pSession)
+    {
+        var frameThread = new GetFrameThread(index);
+        var thread = new System.Threading.Thread(frameThread.GetFrameProc);
+        thread.SetApartmentState(System.Threading.ApartmentState.MTA);
+        thread.IsBackground = true;
+        thread.Start();
+        thread.Join();
+        var source = (frameThread.strSource != null) ? frameThread.strSource : frameThread.strFunction;
+        if (source == null)
+        {
+            return null;
+        }
+        var api_stack = FindNativeStackFrame(source, frameThread.line, frameThread.managed);
+        if (api_stack == null)
+        {
+            api_stack = (IPBX_StackFrame*)Module1.sa((CStackFrame*)Module1.@new(24u), source, frameThread.line, frameThread.managed, pSession);
+            var wrapStack = new CStackWrap();
+            wrapStack.pStackFrame = api_stack;
+            m_stacks.Add(wrapStack);
+        }
+        return api_stack;
+    }
+
+    // The last native breakpoint set at the source and line.
+    unsafe public CRoutineBreakpoint* FindNativedBreakpoint(char* source, int line)
+    {
+        CRoutineBreakpoint* found = null;
+        if (m_bps != null)
+        {
+            foreach (CMappingBP mapping in m_bps)
+            {
+                if ((mapping.m_pNativeBP->line == line) && (Module1.lstrcmpiW(mapping.m_pNativeBP->source, source) == 0))
+                {
+                    found = mapping.m_pNativeBP;
+                }
+            }
+        }
+        return found;
+    }
+
+    // The native breakpoint of the engine's one, mapped on first sight by the line the IDE set.
+    unsafe private CRoutineBreakpoint* MapNativeBreakpoint(IDbgBreakpoint bp)
+    {
+        var native = FindNativedBreakpoint(bp);
+        if (native == null)
+        {
+            fixed (char* source = bp.GetSource())
+            {
+                native = FindNativedBreakpoint(source, bp.GetOriginalLine());
+            }
+            if (native != null)
+            {
+                AddBreakPointMap(native, bp);
+            }
+        }
+        return native;
+    }
+
+    // The engine's events, raised on its thread, handed on to the IDE.
+    unsafe public void NotifyUIEvent(string str)
+    {
+        if (m_pUIDebugger == null)
+        {
+            return;
+        }
+        fixed (char* text = str)
+        {
+            m_pUIDebugger->Output(text);
+        }
+    }
+
+    unsafe public void NotifyUIBreakpointEvent(IDbgBreakpoint bp)
+    {
+        var native = MapNativeBreakpoint(bp);
+        m_pCurrBP = (IPBX_RoutineBreakpoint*)native;
+        if (m_pUIDebugger != null)
+        {
+            m_pUIDebugger->BreakpointHit((IPBX_Breakpoint*)native);
+        }
+    }
+
+    unsafe public void NotifyBreakpointStatus(IDbgBreakpoint bp, int status)
+    {
+        var native = MapNativeBreakpoint(bp);
+        if (native == null)
+        {
+            return;
+        }
+        native->state = status;
+        native->line = bp.GetLine();
+        if (m_pUIDebugger != null)
+        {
+            m_pUIDebugger->BreakpointStatus((IPBX_Breakpoint*)native, status);
+        }
+    }
+
+    unsafe public void NotifyUIBreakEvent(string source, int line)
+    {
+        if (m_pUIDebugger == null)
+        {
+            return;
+        }
+        fixed (char* text = source)
+        {
+            m_pUIDebugger->Break(text, line);
+        }
+    }
+
+    unsafe public void NotifyUIStepCompleteEvent(string source, int line)
+    {
+        if (m_pUIDebugger == null)
+        {
+            return;
+        }
+        fixed (char* text = source)
+        {
+            m_pUIDebugger->StepComplete(text, line);
+        }
+    }
+
+    unsafe public void NotifyUIExceptionEvent(string type, string source, [MarshalAs(UnmanagedType.U1)] bool bFirstChance)
+    {
+        m_bInExceptionThrow = true;
+        if (m_pUIDebugger == null)
+        {
+            return;
+        }
+        fixed (char* pType = type)
+        fixed (char* pSource = source)
+        {
+            m_pUIDebugger->Exception(pType, pSource, bFirstChance);
+        }
+    }
+
+    unsafe public void DebuggeeExitEvent()
+    {
+        m_bInDebuging = false;
+        if (m_pUIDebugger != null)
+        {
+            m_pUIDebugger->DebuggeeExit();
+        }
+    }
 
     public static WrapDebugSession pWrapDebugSession = null;
 }
