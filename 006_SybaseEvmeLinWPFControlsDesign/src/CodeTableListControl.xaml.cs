@@ -16,7 +16,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
     public partial class CodeTableListControl : UserControl
     {
         #region Fields
-        private ListBox _listBox;
+        private System.Windows.Controls.ListBox _listBox;
         private bool bprocessingEscape = false;
         private ListBoxHelper _helper;
         string sDefault = " ~t ";

@@ -56,7 +56,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
         /// </para>
         /// </value>
         public static readonly DependencyProperty SelectedColorProperty =
-           DependencyProperty.Register("SelectedColor", typeof(System.Windows.Media.Color), typeof(ColorListControl), new FrameworkPropertyMetadata(null));
+           DependencyProperty.Register("SelectedColor", typeof(System.Windows.Media.Color), typeof(ColorListControl), new FrameworkPropertyMetadata(default(Color)));
 
         public Color SelectedColor
         {
@@ -67,7 +67,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
             }
         }
         public static DependencyProperty MySelectedTabProperty =
-            DependencyProperty.Register("MySelectedTab", typeof(int), typeof(ColorListControl), new FrameworkPropertyMetadata(null));
+            DependencyProperty.Register("MySelectedTab", typeof(int), typeof(ColorListControl), new FrameworkPropertyMetadata(0));
 
         public int MySelectedTab
         {
@@ -79,7 +79,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
         }
 
         public static readonly DependencyProperty PBColorProperty =
-            DependencyProperty.Register("PBColor", typeof(Int32), typeof(ColorListControl), new FrameworkPropertyMetadata(null));
+            DependencyProperty.Register("PBColor", typeof(Int32), typeof(ColorListControl), new FrameworkPropertyMetadata(0));
 
         public int PBColor
         {

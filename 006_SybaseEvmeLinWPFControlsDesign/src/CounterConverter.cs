@@ -11,12 +11,12 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
 
      public Object Convert( Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture )
         {
-            ListBoxItem item = value as ListBoxItem;
-            ListBox myListBox = null;
+            System.Windows.Controls.ListBoxItem item = value as System.Windows.Controls.ListBoxItem;
+            System.Windows.Controls.ListBox myListBox = null;
 
             if (item != null)
             {
-                myListBox = ItemsControl.ItemsControlFromItemContainer(item) as ListBox;
+                myListBox = ItemsControl.ItemsControlFromItemContainer(item) as System.Windows.Controls.ListBox;
 
                 if (myListBox != null)
                 {

@@ -87,7 +87,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                     RegisterNonVisualUserObject();
 
                     SetAcceleratorEditor("Accelerator");
-                    SetAssessibleRoleEditor("AssessibleRole");
+                    SetAssessibleRoleEditor("AccessibleRole");
                     SetBorderStyleEditor("BorderStyle");
                     SetBorderStyleShortEditor("BorderStyle");
                     SetDragIconEditor("DragIcon");

@@ -11,7 +11,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
 {
     public partial class PictureListControl : UserControl, IStyleConnector
     {
-        private ListBox _listBox;
+        private System.Windows.Controls.ListBox _listBox;
         private ListBoxHelper _helper;
         private bool bprocessingEscape = false;
 
