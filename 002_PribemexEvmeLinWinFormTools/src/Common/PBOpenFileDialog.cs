@@ -14,7 +14,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
-    using Pribemex.EvmeLin.WinFormTools.DotNetGenerator.Base;
+    using Pribemex.EvmeLin.WPFTools.Common;
 
     public class PBOpenFileDialog
     {

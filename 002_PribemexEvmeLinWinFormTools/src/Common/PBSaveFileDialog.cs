@@ -1,4 +1,5 @@
 using Pribemex.EvmeLin.WinFormTools.ImageSelector;
+using Pribemex.EvmeLin.WPFTools.Common;
 using System;
 using System.IO;
 using System.Drawing;

@@ -262,7 +262,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             //得到句柄IntPtr
             IntPtr m_Obj = ResourceInterfacesImport.LoadBitmaps(objPtr);
 
-            if (m_Obj.ToInt32() == 0)
+            if (m_Obj == IntPtr.Zero)
             {
                 return null;
             }
@@ -283,7 +283,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             IntPtr objPtr = intPtr;
             IntPtr m_Obj = ResourceInterfacesImport.LoadIcons(objPtr);
 
-            if (m_Obj.ToInt32() == 0)
+            if (m_Obj == IntPtr.Zero)
             {
                 return null;
             }
@@ -315,7 +315,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
         {
             IntPtr objPtr = intPtr;
             IntPtr m_Obj = ResourceInterfacesImport.LoadCursors(objPtr);
-            if (m_Obj.ToInt32() == 0)
+            if (m_Obj == IntPtr.Zero)
             {
                 return null;
             }
@@ -333,7 +333,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             int len = 0;
 
             IntPtr m_Obj = ResourceInterfacesImport.LoadPngByte(objPtr, ref len);
-            if (m_Obj.ToInt32() == 0)
+            if (m_Obj == IntPtr.Zero)
             {
                 return null;
             }

@@ -11,7 +11,9 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator
     {
         public AppDomainContext(string strName)
         {
-            _appDomain = AppDomain.CreateDomain(strName);
+            // The setup is the creating domain's, as on .NET Framework; Mono would otherwise take the
+            // default domain's, whose folder need not hold this assembly.
+            _appDomain = AppDomain.CreateDomain(strName, null, AppDomain.CurrentDomain.SetupInformation);
         }
 
         public static AppDomainContext CreateDomain(string strName)

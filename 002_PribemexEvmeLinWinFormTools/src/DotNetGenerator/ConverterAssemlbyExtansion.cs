@@ -98,7 +98,7 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator
 			return pbArument;
 		}
 
-		private static String ToSupportType(TypeModel typeModel)
+		internal static String ToSupportType(TypeModel typeModel)
 		{
 			// Matching uses the full name from TypeModel.ToString; Int64 and UInt64 both map to
 			// longlong, and any name not listed maps to an empty string.

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Pribemex.EvmeLin.WinFormTools.Common;
 using Pribemex.EvmeLin.WinFormTools.Common.Helper;
+using Pribemex.EvmeLin.WPFTools.Common;
 
 namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
 {

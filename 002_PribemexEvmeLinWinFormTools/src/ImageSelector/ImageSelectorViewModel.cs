@@ -367,7 +367,7 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
                     ResoureImageInfo = resoureHelper.GetResoureInfo(strImageType);
                     if (ImageSelectorReal.IsRibbonBarfiltering)
                     {
-                        ResoureImageInfo.RemoveAll(item => item.Category.Split('|')[1] =="RibbonBar");
+                        ResoureImageInfo.RemoveAll(item => item.Category.Split('|').ElementAtOrDefault(1) =="RibbonBar");
                     }
                     
                     ResourcesCategoryList = resoureHelper.GetResouresCategory(ResoureImageInfo);

@@ -7,6 +7,7 @@
 using System;
 using System.Windows.Forms;
 using Pribemex.EvmeLin.WinFormTools.Common.WinAPI;
+using ToolWindows.Command.WinAPI;
 
 namespace Pribemex.EvmeLin.WinFormTools.Common.Helper
 {

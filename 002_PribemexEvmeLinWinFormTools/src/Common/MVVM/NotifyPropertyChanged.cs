@@ -9,6 +9,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.MVVM
     /// <summary>
     /// 通知数据绑定
     /// </summary>
+    [TypeDescriptionProvider(typeof(ChangedEventProvider))]
     public abstract class NotifyPropertyChanged :INotifyPropertyChanged
 	{
         public event PropertyChangedEventHandler PropertyChanged;

@@ -53,7 +53,7 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator.UserContorl
             // Enabled follows the same flag as cbDotNetAssembly, so the try-catch option can only
             // be changed while that option is on; its checked value is left as it is when it
             // becomes disabled.
-            cbDotNetAssemblyTry.DataBindings.Add("Enabled", viewModel, "IsPackAgeObject", false, DataSourceUpdateMode.OnPropertyChanged);
+            cbDotNetAssemblyTry.DataBindings.Add("Enabled", viewModel, "IsPackAgeObject", false, DataSourceUpdateMode.Never);
         }
         private void InitLang()
         {
