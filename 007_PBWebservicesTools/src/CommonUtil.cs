@@ -36,7 +36,7 @@ namespace PBWebservicesTools
 		}
 				
 		
-		public static string PB2CSType( Type t, ICustomAttributeProvider Attrs )
+		public static string PB2CSType( Type t, ICustomAttributeProvider Attrs = null )
 		{
 			string prefix = "";
 			if( t.IsByRef )

@@ -29,7 +29,7 @@ namespace PBWebservicesTools
 				PBName = _CSName;
 			PBName = GetPBName(mi, _CSName);
 
-			_ReturnType = new MethodArgument(null, mi.ReturnType, null); 
+			_ReturnType = new MethodArgument(null, mi.ReturnType, mi.ReturnTypeCustomAttributes); 
 
 			ParameterInfo[] args = mi.GetParameters();
 			_Args = new MethodArgument[args.Length];

@@ -57,7 +57,7 @@ namespace PBWebservicesTools
                     return 2;
                 }
                 active = ExportedNVO.SetNVOs(aConfig);
-                if (0 == active)
+                if (0 >= active)
                 {
                     CommonUtil.Logger.WriteLine(
                         "No NVO is needed to be exposed as Webservices");
@@ -80,7 +80,7 @@ namespace PBWebservicesTools
                 }
                 active = ExportedNVO.SetNVOs(NVOs, includeAncestor,
                     ignoreUnsupportedTypes, ns, tns);
-                if (0 == active)
+                if (0 >= active)
                 {
                     CommonUtil.Logger.WriteLine(
                         "No NVO is needed to be exposed as Webservices");

@@ -45,7 +45,7 @@ namespace PBWebservicesTools{
 
 			if (cscsubdir != null && cscsubdir.Length > 0) {
 				String s = cscsubdir[0];
-				String s1 = string.Format("{0}\\{1}", s, "csc.exe");
+				String s1 = Path.Combine(s, "csc.exe");
 				if (File.Exists(s1)) {
 					cscfile = s1;
 					result = true;
@@ -108,23 +108,21 @@ namespace PBWebservicesTools{
             // the ref files are defined in TypeLoader.m_AssemblyPaths
 			String[] asmpaths = TypeLoader.Current.AssemblyPaths;
 			StringBuilder reflist = new StringBuilder(200);
-			String PBNET_HOME = Environment.GetEnvironmentVariable("PBNET_HOME");
+			String PBNET_HOME = Environment.GetEnvironmentVariable("PBNET_HOME") ?? "";
             for (int i = 0; i < asmpaths.Length; i++) {
                 reflist.Append(asmpaths[i]);
                 reflist.Append(";");
             }
-            reflist.Append(PBNET_HOME);
-            reflist.Append("\\bin\\Sybase.EvmeLin.Core.dll");
+            reflist.Append(Path.Combine(PBNET_HOME, "bin", "Sybase.EvmeLin.Core.dll"));
             reflist.Append(";");
-            reflist.Append(PBNET_HOME);
-            reflist.Append("\\bin\\Sybase.EvmeLin.Common.dll");
+            reflist.Append(Path.Combine(PBNET_HOME, "bin", "Sybase.EvmeLin.Common.dll"));
             reflist.Append(";");
-            reflist.Append(PBNET_HOME);
-            reflist.Append("\\bin\\Sybase.EvmeLin.Web.WebService.dll");
+            reflist.Append(Path.Combine(PBNET_HOME, "bin", "Sybase.EvmeLin.Web.WebService.dll"));
             reflist.Append(";");
-            reflist.Append(PBNET_HOME);
-            reflist.Append("\\bin\\Sybase.EvmeLin.WinWebDataWindowCommon.dll");
+            reflist.Append(Path.Combine(PBNET_HOME, "bin", "Sybase.EvmeLin.WinWebDataWindowCommon.dll"));
             reflist.Append(";");
+            // the generated code's own framework reference (csc.exe takes it from csc.rsp, other compilers do not)
+            reflist.Append("System.Web.Services.dll;");
 			return reflist.ToString();
 		}
 	}

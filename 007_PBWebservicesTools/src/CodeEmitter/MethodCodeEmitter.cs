@@ -131,7 +131,7 @@ namespace PBWebservicesTools.CodeEmitter
 			rse.visit(ma);
 		}
 
-		public static int EmitPB2CSAssignment(Type T, string PBName, string CSName, ICustomAttributeProvider Attrs)
+		public static int EmitPB2CSAssignment(Type T, string PBName, string CSName, ICustomAttributeProvider Attrs = null)
 		{
 			if(T == typeof(void))
 				return 0;

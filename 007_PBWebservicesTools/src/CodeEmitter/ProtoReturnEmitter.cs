@@ -34,7 +34,7 @@ namespace PBWebservicesTools.CodeEmitter
                 }
                 else
                 {
-                    string tmpStr = CSharpKeywords.EscapedType(CommonUtil.PB2CSType(csType));
+                    string tmpStr = CSharpKeywords.EscapedType(CommonUtil.PB2CSType(csType, ma.Attr));
                     CommonUtil.Emitter.Emit(tmpStr);
                 }
             }

@@ -29,12 +29,12 @@ namespace PBWebservicesTools.CodeEmitter
             
             string tmpStr;
             System.Type retType = ma.Type;
-            tmpStr = string.Format("{0} {1};", CSharpKeywords.EscapedType(CommonUtil.PB2CSType(retType)),
+            tmpStr = string.Format("{0} {1};", CSharpKeywords.EscapedType(CommonUtil.PB2CSType(retType, ma.Attr)),
                 "CS__RET");
             CommonUtil.Emitter.EmitLine(tmpStr);
 
             // Generate the assignment statement
-            MethodCodeEmitter.EmitPB2CSAssignment(retType, "PB__RET", "CS__RET");
+            MethodCodeEmitter.EmitPB2CSAssignment(retType, "PB__RET", "CS__RET", ma.Attr);
 
             // Generate the return statement finally
             CommonUtil.Emitter.EmitLine("return CS__RET;");
