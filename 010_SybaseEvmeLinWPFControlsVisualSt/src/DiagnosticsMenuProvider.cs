@@ -18,6 +18,9 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
     {
         public DiagnosticsMenuProvider() : base()
         {
+            MenuAction action = new MenuAction("Feature Diagnostics...");
+            action.Execute += new System.EventHandler<MenuActionEventArgs>(action_Execute);
+            this.Items.Add(action);
         }
 
         private void action_Execute(object sender, MenuActionEventArgs e)

@@ -439,30 +439,30 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                                     if (prop.Name.Equals("FirstDayOfWeek"))
                                     {
                                         string tempFirstDayOfWeek = ((Object)item.Properties["FirstDayOfWeek"].Value.GetCurrentValue()).ToString();
-                                        PBWeekDay pbWeekDay = PBWeekDay.pbSunday;
+                                        PBWeekDay pbWeekDay = PBWeekDay.Sunday;
                                         if (tempFirstDayOfWeek.ToLowerInvariant() == "monday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbMonday;
+                                            pbWeekDay = PBWeekDay.Monday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "tuesday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbTuesday;
+                                            pbWeekDay = PBWeekDay.Tuesday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "wednesday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbWednesday;
+                                            pbWeekDay = PBWeekDay.Wednesday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "thursday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbThursday;
+                                            pbWeekDay = PBWeekDay.Thursday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "friday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbFriday;
+                                            pbWeekDay = PBWeekDay.Friday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "saturday")
                                         {
-                                            pbWeekDay = PBWeekDay.pbSaturday;
+                                            pbWeekDay = PBWeekDay.Saturday;
                                         }
 
                                         item.Properties["PBFirstDayOfWeek"].SetValue(pbWeekDay);

@@ -6,7 +6,7 @@ namespace Sybase.EvmeLin.WPF.Controls
 {
     public partial class CheckBox : System.Windows.Controls.CheckBox { }
     public partial class CommandButton : Button { }
-    public partial class DataWindow : Control { }
+    public partial class DataWindow : Sybase.DataWindow.Wpf.DWDataWindowControl { }
     public partial class DatePicker : System.Windows.Controls.DatePicker { }
     public partial class EditMask : TextBox { }
     public partial class GroupBox : System.Windows.Controls.GroupBox { }

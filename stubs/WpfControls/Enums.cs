@@ -38,5 +38,5 @@ namespace Sybase.EvmeLin.WPF.Controls
     public enum PBWeekDay { Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday }
     public enum PBWindowAnimationStyle { None, Roll, Slide, Fade }
     public enum PBWindowState { Normal, Maximized, Minimized }
-    public enum PBWindowType { Main, Child, Popup, Response, MDI }
+    public enum PBWindowType { Main, Child, Popup, Response, MDI, MdiWindow, MdiHelpWindow }
 }
