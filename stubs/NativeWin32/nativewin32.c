@@ -10,20 +10,15 @@ int lstrlenW(const wchar16 *s) { int n = 0; if (s) while (s[n]) n++; return n; }
 
 wchar16 *lstrcpyW(wchar16 *d, const wchar16 *s) { int i = 0; do d[i] = s[i]; while (s[i++]); return d; }
 
-wchar16 *lstrcatW(wchar16 *d, const wchar16 *s) { lstrcpyW(d + lstrlenW(d), s); return d; }
-
-static int cmp(const wchar16 *a, const wchar16 *b, int fold)
+int lstrcmpiW(const wchar16 *a, const wchar16 *b)
 {
     for (;; a++, b++) {
         int x = *a, y = *b;
-        if (fold) { if (x >= 'A' && x <= 'Z') x += 32; if (y >= 'A' && y <= 'Z') y += 32; }
+        if (x >= 'A' && x <= 'Z') x += 32;
+        if (y >= 'A' && y <= 'Z') y += 32;
         if (x != y || !x) return x < y ? -1 : x > y;
     }
 }
-
-int lstrcmpW(const wchar16 *a, const wchar16 *b) { return cmp(a, b, 0); }
-
-int lstrcmpiW(const wchar16 *a, const wchar16 *b) { return cmp(a, b, 1); }
 
 /* The bridge asks for the sizes of its x86 objects; here their pointers take 8 bytes, so twice
    the size is kept. */
