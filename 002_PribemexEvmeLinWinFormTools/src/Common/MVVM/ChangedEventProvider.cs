@@ -9,16 +9,18 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace Pribemex.EvmeLin.WinFormTools.Common.MVVM
 {
     public class ChangedEventProvider : TypeDescriptionProvider
     {
         /// <summary>
-        /// The PropertyChanged handler added for each handler of a "PChanged" event.
+        /// The PropertyChanged handler added for each handler of a "PChanged" event, per object and
+        /// kept no longer than the object, since the bindings never remove their handlers.
         /// </summary>
-        private static readonly Dictionary<Delegate, PropertyChangedEventHandler> Handlers =
-            new Dictionary<Delegate, PropertyChangedEventHandler>();
+        private static readonly ConditionalWeakTable<object, Dictionary<Delegate, PropertyChangedEventHandler>> Handlers =
+            new ConditionalWeakTable<object, Dictionary<Delegate, PropertyChangedEventHandler>>();
 
         public ChangedEventProvider() : base(TypeDescriptor.GetProvider(typeof(object)))
         {
@@ -71,7 +73,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.MVVM
                 {
                     if (e.PropertyName == _property.Name) handler(sender, EventArgs.Empty);
                 };
-                lock (Handlers) Handlers[value] = onChanged;
+                lock (Handlers) Handlers.GetOrCreateValue(component)[value] = onChanged;
                 ((INotifyPropertyChanged)component).PropertyChanged += onChanged;
             }
 
@@ -80,8 +82,8 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.MVVM
                 PropertyChangedEventHandler onChanged;
                 lock (Handlers)
                 {
-                    if (!Handlers.TryGetValue(value, out onChanged)) return;
-                    Handlers.Remove(value);
+                    if (!Handlers.TryGetValue(component, out var handlers) || !handlers.TryGetValue(value, out onChanged)) return;
+                    handlers.Remove(value);
                 }
                 ((INotifyPropertyChanged)component).PropertyChanged -= onChanged;
             }
