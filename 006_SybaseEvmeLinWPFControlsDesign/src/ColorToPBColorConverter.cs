@@ -14,10 +14,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value is Color)
-            {
-                Color color = (Color)value;
-                return color.R | (color.G << 8) | (color.B << 16);
-            }
+                return PBWPFColor.GetRGBValue((Color)value);
             if (value != null)
             {
                 ColorInfo info = ColorHelper.getColorInfoByName(value.ToString());
