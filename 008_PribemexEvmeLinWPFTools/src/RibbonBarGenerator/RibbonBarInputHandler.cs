@@ -54,14 +54,6 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
             var binding = new CommandBinding(command, executed);
             if (canExecute != null) binding.CanExecute += canExecute;
             _view.CommandBindings.Add(binding);
-            var routed = command as RoutedCommand;
-            if (routed != null)
-            {
-                foreach (InputGesture gesture in routed.InputGestures)
-                {
-                    _view.InputBindings.Add(new InputBinding(command, gesture));
-                }
-            }
         }
 
         private void HasNoXmlError(object sender, CanExecuteRoutedEventArgs e)

@@ -43,8 +43,6 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
             }
             panel.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceNext, (sender, e) => panel.ReplaceNext()));
             panel.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceAll, (sender, e) => panel.ReplaceAll()));
-            panel.InputBindings.Add(new KeyBinding(SearchCommandsEx.ReplaceNext, new KeyGesture(Key.R, ModifierKeys.Alt)));
-            panel.InputBindings.Add(new KeyBinding(SearchCommandsEx.ReplaceAll, new KeyGesture(Key.A, ModifierKeys.Alt)));
             textArea.CommandBindings.Add(new CommandBinding(ApplicationCommands.Find, (sender, e) => panel.Open()));
             return panel;
         }
