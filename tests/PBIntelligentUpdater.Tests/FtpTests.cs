@@ -13,7 +13,7 @@ namespace PBIntelligentUpdater.Tests
     /// </summary>
     public class FtpTests
     {
-        static string RunWithFtpServer(string password, Func<Publisher, int, string, string> run)
+        static void RunWithFtpServer(string password, Action<Publisher, int, string> run)
         {
             using (Publisher publisher = new Publisher())
             {
@@ -35,7 +35,7 @@ namespace PBIntelligentUpdater.Tests
                         }
                         string site = "<PublishFtpSite><Port>" + port + "</Port><Anonymous>false</Anonymous><UserName>pbiu</UserName>" +
                                       "<Password>" + password + "</Password></PublishFtpSite>";
-                        return run(publisher, publisher.Run(publisher.Settings("ftp://127.0.0.1/pub/", site)), root);
+                        run(publisher, publisher.Run(publisher.Settings("ftp://127.0.0.1/pub/", site)), root);
                     }
                     finally
                     {
@@ -54,7 +54,6 @@ namespace PBIntelligentUpdater.Tests
                 Assert.Equal("", publisher.Error);
                 Assert.Equal(0, exitCode);
                 Assert.Equal(PublishTests.Tree(publisher.App + "published/"), PublishTests.Tree(root + "pub/"));
-                return null;
             });
         }
 
@@ -66,7 +65,6 @@ namespace PBIntelligentUpdater.Tests
                 Assert.Equal(1, exitCode);
                 Assert.Contains("530", publisher.Error);
                 Assert.False(Directory.Exists(root + "pub"));
-                return null;
             });
         }
     }
