@@ -50,29 +50,29 @@ namespace PBIntelligentUpdater
         /// <summary>
         /// Judges the folder type and ends the folder with its separator.
         /// </summary>
-        /// <returns>0: invalid, 1: disk, 2: share folder, 3: ftp server, 4: http server</returns>
+        /// <returns>a FileTransfer.PathType</returns>
         public static int FolderType(ref String strFolder)
         {
             if (strFolder == null || strFolder.Length < 3)
-                return 0;
+                return (int)FileTransfer.PathType.INVALID;
             String strLower = strFolder.ToLower();
             if (strLower.StartsWith("ftp://") || strLower.StartsWith("http://") || strLower.StartsWith("https://"))
             {
                 if (!strFolder.EndsWith("/"))
                     strFolder += "/";
-                return strLower.StartsWith("ftp://") ? 3 : 4;
+                return (int)(strLower.StartsWith("ftp://") ? FileTransfer.PathType.FTP : FileTransfer.PathType.HTTP);
             }
             if (strFolder.StartsWith("\\\\"))
             {
                 strFolder = normalizeFolderPath(strFolder);
-                return 2;
+                return (int)FileTransfer.PathType.SHAREFOLDER;
             }
             if ((strLower[0] >= 'a' && strLower[0] <= 'z' && strFolder[1] == ':') || strFolder[0] == '/')
             {
                 strFolder = normalizeFolderPath(strFolder);
-                return 1;
+                return (int)FileTransfer.PathType.DISK;
             }
-            return 0;
+            return (int)FileTransfer.PathType.INVALID;
         }
 
         /// <summary>
