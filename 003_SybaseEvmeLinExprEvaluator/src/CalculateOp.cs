@@ -726,7 +726,7 @@ namespace Sybase.EvmeLin.ExprEvaluator
                     res = 0 - Convert.ToInt64(e);
                     break;
                 case OpType.OE_ULONG:
-                    res = Convert.ToUInt64(e);
+                    res = 0 - Convert.ToDecimal(e);
                     break;
                 case OpType.OE_FLOAT:
                     res = 0 - Convert.ToSingle(e);

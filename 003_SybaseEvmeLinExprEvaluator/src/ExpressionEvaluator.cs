@@ -1236,7 +1236,7 @@ public class ExprActualArgument : ExprExpression
 	public override object calculate()
 	{
 		object objectValue = _expr.calculate();
-		_name = objectValue.ToString();
+		_name = objectValue?.ToString();
 		return objectValue;
 	}
 

@@ -9,7 +9,8 @@ namespace Sybase.EvmeLin.ExprEvaluator.Tests
         // what the callback was asked, in order
         private readonly List<ExprField> _asked = new List<ExprField>();
 
-        // Answers x = 5, s = "cd", a[2] = 7, f(5, "q") = 30, this.n = 3, o.f(1) = 2 and the objects this and o.
+        // Answers x = 5, s = "cd", u = 5 (unsigned 64-bit), a[2] = 7, f(5, "q") = 30, f(null) = 9, this.n = 3, o.f(1) = 2
+        // and the objects this and o (null).
         private bool Answer(ref ExprField ef)
         {
             _asked.Add(ef);
@@ -23,8 +24,10 @@ namespace Sybase.EvmeLin.ExprEvaluator.Tests
             {
                 case "x": ef._value = 5; return true;
                 case "s": ef._value = "cd"; return true;
+                case "u": ef._value = 5UL; return true;
                 case "a[2]": ef._value = 7; return true;
                 case "f(5,q)": ef._value = 30; return true;
+                case "f()": ef._value = ef._argulist.Count == 1 && ef._argulist[0] == null ? 9 : (object)null; return true;
                 case "this.n": ef._value = 3; return true;
                 case "o.f(1)": ef._value = 2; return true;
                 case "a": case "this": case "o": ef._value = null; return true;
@@ -119,6 +122,18 @@ namespace Sybase.EvmeLin.ExprEvaluator.Tests
         public void TextThatDoesNotParseFails(string text)
         {
             Assert.False(new ExprEvaluate().Parse(text));
+        }
+
+        [Fact]
+        public void NegatingAnUnsignedLongGivesANegativeNumber()
+        {
+            Assert.Equal(-5L, Convert.ToInt64(Evaluate("-u")));
+        }
+
+        [Fact]
+        public void ANullArgumentReachesTheCall()
+        {
+            Assert.Equal(9, Evaluate("f(o)"));
         }
 
         [Fact]
