@@ -63,7 +63,7 @@ namespace PBWebservicesTools
 			if( c == null )
 			{	_RefLevel = ReferenceLevel.UNSUPPORTED; }
 			
-			if( Name != null && c == typeof(PBAny))
+			if( (Name != null || _theSetting == null) && c == typeof(PBAny))
 			{
 				_RefLevel = ReferenceLevel.UNSUPPORTED;
 				c = null;				

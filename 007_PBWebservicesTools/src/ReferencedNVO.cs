@@ -170,12 +170,13 @@ namespace PBWebservicesTools {
 						if (theNVO.theSetting == null || theNVO.theSetting.FindMatched(mthd) != null) {
 							ExportedMethods.Add(mthd);
 
+							if (theNVO.theSetting != null)
+								mthd.theSetting = theNVO.theSetting.FindMatched(mthd);
 							if (mthd.Check() < 0) return -1;
 
 							if (theNVO.theSetting != null) {
 								MethodSetting s = theNVO.theSetting.FindMatched(mthd);
 								if (s != null) {
-									mthd.theSetting = s;
 									if (!mthd.CheckSpecial())
 										return -1;
 								} else {

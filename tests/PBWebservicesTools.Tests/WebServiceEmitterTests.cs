@@ -117,6 +117,17 @@ namespace PBWebservicesTools.Tests
             Assert.True(File.Exists(Path.Combine(_dir, "bin", "Debug", "WebServiceSample_ws.dll")));
         }
 
+        [Fact]
+        public void IgnoredUnsupportedTypesLeaveAnUnboundAnyReturnOut()
+        {
+            Assert.Equal(0, Run("/app:wssample", SampleRef, "/nvo:n_service,n_legacy", "/ns:WsSample", "/tns:urn:x", "/ignoreunsupportedtypes"));
+
+            string code = File.ReadAllText(Out("wssample.asmx.cs"));
+            Assert.DoesNotContain("of_names", code);
+            Assert.DoesNotContain("any", code);
+            Assert.Contains("Unsupported PB datatype any as return value", File.ReadAllText(Out("PBWSEmit.log")));
+        }
+
         [Theory]
         [InlineData(1, "/app:wssample /unknown:x")]
         [InlineData(1, "/app:wssample " + SampleRef)]
