@@ -439,30 +439,30 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                                     if (prop.Name.Equals("FirstDayOfWeek"))
                                     {
                                         string tempFirstDayOfWeek = ((Object)item.Properties["FirstDayOfWeek"].Value.GetCurrentValue()).ToString();
-                                        PBWeekDay pbWeekDay = PBWeekDay.Sunday;
+                                        PBWeekDay pbWeekDay = PBWeekDay.pbSunday;
                                         if (tempFirstDayOfWeek.ToLowerInvariant() == "monday")
                                         {
-                                            pbWeekDay = PBWeekDay.Monday;
+                                            pbWeekDay = PBWeekDay.pbMonday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "tuesday")
                                         {
-                                            pbWeekDay = PBWeekDay.Tuesday;
+                                            pbWeekDay = PBWeekDay.pbTuesday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "wednesday")
                                         {
-                                            pbWeekDay = PBWeekDay.Wednesday;
+                                            pbWeekDay = PBWeekDay.pbWednesday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "thursday")
                                         {
-                                            pbWeekDay = PBWeekDay.Thursday;
+                                            pbWeekDay = PBWeekDay.pbThursday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "friday")
                                         {
-                                            pbWeekDay = PBWeekDay.Friday;
+                                            pbWeekDay = PBWeekDay.pbFriday;
                                         }
                                         else if (tempFirstDayOfWeek.ToLowerInvariant() == "saturday")
                                         {
-                                            pbWeekDay = PBWeekDay.Saturday;
+                                            pbWeekDay = PBWeekDay.pbSaturday;
                                         }
 
                                         item.Properties["PBFirstDayOfWeek"].SetValue(pbWeekDay);

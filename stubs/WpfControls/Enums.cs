@@ -35,7 +35,7 @@ namespace Sybase.EvmeLin.WPF.Controls
     public enum PBTextCase { AnyCase, Upper, Lower }
     public enum PBTimerKind { None, System, Standard }
     public enum PBVTextAlign { Top, Center, Bottom, MultiLine }
-    public enum PBWeekDay { Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday }
+    public enum PBWeekDay { pbSunday, pbMonday, pbTuesday, pbWednesday, pbThursday, pbFriday, pbSaturday }
     public enum PBWindowAnimationStyle { None, Roll, Slide, Fade }
     public enum PBWindowState { Normal, Maximized, Minimized }
     public enum PBWindowType { Main, Child, Popup, Response, MDI, MdiWindow, MdiHelpWindow }
