@@ -319,7 +319,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                         else if (currentItem.Value is ListViewItem)
                         {
                             ListViewItem item = currentItem.Value as ListViewItem;
-                            item.Item = textBox.Text;
+                            item.Label = textBox.Text;
                             alist[currentIndex] = item;
                         }
                     }

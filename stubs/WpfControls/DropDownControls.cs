@@ -201,6 +201,13 @@ namespace Sybase.EvmeLin.WPF.Controls
             set { Content = value; }
         }
 
+        /// <summary>The item's text, as Item.</summary>
+        public string Label
+        {
+            get { return Item; }
+            set { Item = value; }
+        }
+
         public int PictureIndex { get; set; }
     }
 
