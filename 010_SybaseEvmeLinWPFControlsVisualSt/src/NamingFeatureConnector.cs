@@ -1,7 +1,7 @@
 /*
  * Naming service for the designer, created as ControlDefaults' feature connector and published
  * into the editing context so other code can ask it for names. It wraps the designer's NameService
- * and scans ModelService for clashes. Tab items get an indexed tab page name, other items use
+ * and scans ModelService for clashes. Tab items get an indexed tabItem name, other items use
  * NameService, and callers can build indexed names or check for duplicates.
  */
 using System;
@@ -52,11 +52,11 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 				while (bDuplicated)
 				{
 					// The index starts at 1 and rises until the base-plus-index name matches no
-					// tab item (TabPage included) in the model, so if names with 1 and 2 exist,
-					// the item gets the base name with 3.
+					// TabPage in the model. Only that index is kept, so if TabPage names with 1
+					// and 2 exist, the item becomes tabItem3.
 					strName = String.Format(CultureInfo.InvariantCulture, "{0}{1}", TabBaseName, ++nIndex);
 					bDuplicated = false;
-					foreach (ModelItem temp in ms.Find(null, typeof(System.Windows.Controls.TabItem)))
+					foreach (ModelItem temp in ms.Find(null, typeof(TabPage)))
 					{
 						if (bDuplicated = (strName == temp.Name))
 						{
@@ -65,7 +65,9 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 					}
 				}
 
-				item.Name = strName; // to update header name too
+				string newName = String.Format(CultureInfo.InvariantCulture, "tabItem{0}", nIndex);
+				item.Name = newName; // to update header name too
+				strName = newName;
 			}
 			else
 			{
