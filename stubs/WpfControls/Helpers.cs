@@ -9,7 +9,7 @@ using Sybase.EvmeLin.UIServices.Common;
 
 namespace Sybase.EvmeLin.WPF.Controls
 {
-    /// <summary>Colour value (int) to WPF colour.</summary>
+    /// <summary>Colour value (int) to WPF colour and back.</summary>
     public static partial class PBWPFColor
     {
         public static Color GetColor(int value)
@@ -18,6 +18,12 @@ namespace Sybase.EvmeLin.WPF.Controls
             if (info != null)
                 return info.color;
             return Color.FromRgb((byte)(value & 0xFF), (byte)((value >> 8) & 0xFF), (byte)((value >> 16) & 0xFF));
+        }
+
+        /// <summary>A WPF colour as a plain colour value, 0x00BBGGRR.</summary>
+        public static int GetRGBValue(Color color)
+        {
+            return color.R | (color.G << 8) | (color.B << 16);
         }
     }
 

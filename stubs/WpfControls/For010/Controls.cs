@@ -100,11 +100,5 @@ namespace Sybase.EvmeLin.WPF.Controls
         {
             return value == TransparentColor;
         }
-
-        /// <summary>A WPF colour as a plain colour value, 0x00BBGGRR.</summary>
-        public static int GetRGBValue(Color color)
-        {
-            return color.R | (color.G << 8) | (color.B << 16);
-        }
     }
 }
