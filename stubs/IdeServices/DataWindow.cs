@@ -1,4 +1,5 @@
-// Stand-in for the DataWindow library, namespaces Sybase.DataWindow(.Shared): the edit-mask data types.
+// Stand-in for the DataWindow library, namespaces Sybase.DataWindow(.Shared, .Wpf): the edit-mask data types and the
+// DataWindow control, which the control library's DataWindow derives from.
 namespace Sybase.DataWindow.Shared
 {
     public enum MaskDataType
@@ -9,5 +10,12 @@ namespace Sybase.DataWindow.Shared
         DateTime,
         TimeOfDay,
         DateTimeAbstractClass
+    }
+}
+
+namespace Sybase.DataWindow.Wpf
+{
+    public partial class DWDataWindowControl : System.Windows.Controls.Control
+    {
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the DataWindow library (namespaces Sybase.DataWindow.Wpf and .Shared): the DataWindow control that
-// renders a DataWindow object. No DataWindow engine runs here: the control loads nothing and says so.
+// Stand-in for the DataWindow library (namespaces Sybase.DataWindow.Wpf and .Shared): the members of the DataWindow
+// control that 010 calls. No DataWindow engine runs here: the control loads nothing and says so.
 namespace Sybase.DataWindow.Shared
 {
     public enum DWDataBufferType
@@ -12,7 +12,7 @@ namespace Sybase.DataWindow.Shared
 
 namespace Sybase.DataWindow.Wpf
 {
-    public partial class DWDataWindowControl : System.Windows.Controls.Control
+    public partial class DWDataWindowControl
     {
         private const string NoEngine = "The DataWindow engine is not available.";
 
