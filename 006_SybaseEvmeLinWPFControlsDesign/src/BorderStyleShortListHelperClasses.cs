@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
+using Microsoft.Windows.Design.Extensibility;
 using Microsoft.Windows.Design.PropertyEditing;
 
 namespace Sybase.EvmeLin.WPF.Controls.Design

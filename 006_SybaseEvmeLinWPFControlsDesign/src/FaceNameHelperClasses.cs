@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using Microsoft.Windows.Design.PropertyEditing;
+using Microsoft.Windows.Design.Extensibility;
 using Microsoft.Windows.Design.Model;
 
 

@@ -1,4 +1,5 @@
-// Stand-in for the WPF designer host's API, namespace Microsoft.Windows.Design: only the members the plug-ins call.
+// Stand-in for the WPF designer host's API, namespace Microsoft.Windows.Design: only the members the plug-ins call;
+// and the namespace Microsoft.Windows.Design.Extensibility, which 006 imports and takes no type from.
 using System;
 
 namespace Microsoft.Windows.Design
@@ -13,5 +14,13 @@ namespace Microsoft.Windows.Design
         }
 
         public bool Browsable { get; private set; }
+    }
+}
+
+namespace Microsoft.Windows.Design.Extensibility
+{
+    /// <summary>No API: a namespace exists in an assembly only through a type in it.</summary>
+    internal static class NamespaceMarker
+    {
     }
 }
