@@ -6,6 +6,7 @@ using Microsoft.Windows.Design.Interaction;
 using Microsoft.Windows.Design.Model;
 using Microsoft.Windows.Design.Services;
 using Microsoft.Windows.Design.PropertyEditing;
+using Microsoft.Windows.Design.Documents;
 using Sybase.EvmeLin.UIServices.Interfaces;
 using Sybase.EvmeLin.DesignerServices;
 

@@ -11,10 +11,14 @@ using Sybase.EvmeLin.DesignerServices;
 using Sybase.EvmeLin.UIServices.Interfaces;
 using Sybase.EvmeLin.WPF.Controls.VisualStudio.Design.Properties;
 
+using Microsoft.Expression.DesignModel;
+using Microsoft.Expression.DesignModel.Metadata;
+using Microsoft.Expression.Platform.WPF.UIFramework;
 using Microsoft.Windows.Design;
 using Microsoft.Windows.Design.Features;
 using Microsoft.Windows.Design.Interaction;
 using Microsoft.Windows.Design.Model;
+using Microsoft.Windows.Design.Policy;
 using Microsoft.Windows.Design.Services;
 
 namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design

@@ -20,9 +20,12 @@ using Microsoft.Windows.Design.Features;
 using Microsoft.Windows.Design.Interaction;
 using Microsoft.Windows.Design.Model;
 using Microsoft.Windows.Design.Metadata;
+using Microsoft.Windows.Design.Policy;
+using Microsoft.Windows.Design.Scenarios;
 using Microsoft.Windows.Design.Services;
 using Sybase.EvmeLin.UIServices.Interfaces;
 using pbDesignerServices = Sybase.EvmeLin.DesignerServices;
+using MenuCommands = Microsoft.Windows.Design.Interaction.MenuCommands;
 using System.Windows.Controls;
 
 namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design

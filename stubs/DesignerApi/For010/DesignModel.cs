@@ -1,6 +1,7 @@
 // Stand-in for the designer host's internal design-model engine (namespaces Microsoft.Expression.*), types that
 // SizePositionFeatureConnector uses: the instance shown for a root Window, property setting, grid cell sizes, and
-// the exception the host throws when it cannot build the instance for an edit that is being completed.
+// the exception the host throws when it cannot build the instance for an edit that is being completed; and the
+// namespace Microsoft.Expression.Platform.WPF.UIFramework, which 010 imports and takes no type from.
 using System;
 
 namespace Microsoft.Expression.DesignModel.Core
@@ -75,5 +76,13 @@ namespace Microsoft.Expression.Platform.WPF.InstanceBuilders
         {
             return column < grid.ColumnDefinitions.Count ? grid.ColumnDefinitions[column].ActualWidth : grid.ActualWidth;
         }
+    }
+}
+
+namespace Microsoft.Expression.Platform.WPF.UIFramework
+{
+    /// <summary>No API: a namespace exists in an assembly only through a type in it.</summary>
+    internal static class NamespaceMarker
+    {
     }
 }

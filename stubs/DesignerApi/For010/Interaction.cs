@@ -302,4 +302,9 @@ namespace Microsoft.Windows.Design.Interaction
             return context.Services.GetService<DesignerView>();
         }
     }
+
+    /// <summary>The designer's menu commands; 010 names the type (an alias) and calls none of them.</summary>
+    public static partial class MenuCommands
+    {
+    }
 }
