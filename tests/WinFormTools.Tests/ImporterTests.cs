@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -49,17 +50,19 @@ namespace Demo.Other {
         /// Loads the made assembly as the import view and the preview view do, with the given
         /// options, and returns the view model.
         /// </summary>
-        private static DotNetGeneratorViewModel Load(bool isPackAgeObject, bool isTryCatch, out string error)
+        private static DotNetGeneratorViewModel Load(bool isPackAgeObject, bool isTryCatch, out string error,
+            int targetNetType = TargetNetType.Framework, string path = null)
         {
             string loadError = null;
-            string pbl = Path.Combine(Path.GetDirectoryName(SamplePath.Value), "app.pbl");
+            path = path ?? SamplePath.Value;
+            string pbl = Path.Combine(Path.GetDirectoryName(path), "app.pbl");
             var viewModel = new DotNetGeneratorViewModel
             {
                 OnSrcDllError = e => loadError = e,
                 OnAssemblyTreeNode = () => { },
                 OnRefushPreTreeView = () => { },
-                AssemblyContext = new AssemblyContextFramework(),
-                TargetNetType = TargetNetType.Framework,
+                AssemblyContext = targetNetType == TargetNetType.Core ? new AssemblyContextCore() : (IAssemblyContext)new AssemblyContextFramework(),
+                TargetNetType = targetNetType,
                 PrefixClass = "nvo_",
                 PrefixFunction = "of_",
                 PrefixGetFunction = "of_get",
@@ -72,7 +75,7 @@ namespace Demo.Other {
                 DefaultPBTPath = "app.pbt",
             };
             viewModel.PBTFileNames = viewModel.PBDirectory.Keys.ToArray();
-            viewModel.FileName = SamplePath.Value;
+            viewModel.FileName = path;
             error = loadError;
             return viewModel;
         }
@@ -120,6 +123,32 @@ namespace Demo.Other {
             Assert.DoesNotContain("items", sru);
             string other = File.ReadAllText(Path.Combine(dir, "nvo_calculator1.sru"), Encoding.Unicode);
             Assert.Contains("String is_classname = \"Demo.Other.Calculator\"", other);
+        }
+
+        [Fact]
+        public void CoreWayLoadsANet8LibraryThroughTheBridge()
+        {
+            // The sample built as a net8.0 class library by the SDK, as the .NET Core way expects.
+            string dir = Path.Combine(Path.GetTempPath(), "WinFormToolsTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Core.csproj"),
+                "<Project Sdk=\"Microsoft.NET.Sdk\"><PropertyGroup><TargetFramework>net8.0</TargetFramework></PropertyGroup></Project>");
+            File.WriteAllText(Path.Combine(dir, "Sample.cs"), SampleSource);
+            var start = new ProcessStartInfo("dotnet", "build -o out") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process build = Process.Start(start))
+            {
+                string log = build.StandardOutput.ReadToEnd();
+                build.WaitForExit();
+                Assert.True(build.ExitCode == 0, log);
+            }
+
+            var viewModel = Load(true, true, out string error, TargetNetType.Core, Path.Combine(dir, "out", "Core.dll"));
+
+            Assert.Null(error);
+            string sru = PBUserObjectGenerator.GeneratorSingleUserOject(Choose(viewModel, "Calculator").Nodes[0], viewModel);
+            Assert.Contains("String is_classname = \"Demo.Calculator\"", sru);
+            Assert.Contains("public function long of_add(long al_a,long al_b)", sru);
+            Assert.Contains("ll_status = lnv_assembly.LoadWithDotNetCore(This.is_AssemblyPath)", sru);
         }
 
         [Fact]
