@@ -3,8 +3,11 @@
  * 1 checked, 2 partly checked. Checking a node checks or clears everything below it, and each
  * node above then shows whether all, some or none of its children are checked. The importer
  * reads the states to know which assemblies, namespaces, classes and members were chosen.
+ * The three state images are drawn here.
  */
+using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace Pribemex.EvmeLin.WinFormTools.Common.Control
 {
@@ -19,6 +22,21 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
         /// the user's.
         /// </summary>
         private bool _isUpdating;
+
+        public TriStateTreeView()
+        {
+            // Without a StateImageList, .NET Framework reads every StateImageIndex as -1.
+            StateImageList = new ImageList();
+            foreach (CheckBoxState state in new[] { CheckBoxState.UncheckedNormal, CheckBoxState.CheckedNormal, CheckBoxState.MixedNormal })
+            {
+                Bitmap image = new Bitmap(16, 16);
+                using (Graphics graphics = Graphics.FromImage(image))
+                {
+                    CheckBoxRenderer.DrawCheckBox(graphics, new Point(1, 1), state);
+                }
+                StateImageList.Images.Add(image);
+            }
+        }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {
