@@ -17,6 +17,13 @@ namespace ICSharpCode.AvalonEdit.Document
         int EndOffset { get; }
     }
 
+    /// <summary>Read access to a text.</summary>
+    public interface ITextSource
+    {
+        int TextLength { get; }
+        char GetCharAt(int offset);
+    }
+
     /// <summary>A line and column pair, both counted from 1.</summary>
     public struct TextLocation
     {
@@ -62,13 +69,13 @@ namespace ICSharpCode.AvalonEdit.Document
     }
 
     /// <summary>The text of an editor, with line lookup and change notification.</summary>
-    public class TextDocument
+    public class TextDocument : ITextSource
     {
         private readonly StringBuilder _text = new StringBuilder();
         private readonly List<TextAnchor> _anchors = new List<TextAnchor>();
 
         public TextDocument() { }
-        public TextDocument(string initialText) { _text.Append(initialText ?? ""); }
+        public TextDocument(IEnumerable<char> initialText) { _text.Append(string.Concat(initialText)); }
 
         public event EventHandler TextChanged;
         public string FileName { get; set; }
@@ -164,7 +171,7 @@ namespace ICSharpCode.AvalonEdit.Document
     public static class TextUtilities
     {
         /// <summary>The run of spaces and tabs that starts at offset.</summary>
-        public static ISegment GetWhitespaceAfter(TextDocument document, int offset)
+        public static ISegment GetWhitespaceAfter(ITextSource document, int offset)
         {
             int end = offset;
             while (end < document.TextLength && (document.GetCharAt(end) == ' ' || document.GetCharAt(end) == '\t'))
@@ -175,7 +182,7 @@ namespace ICSharpCode.AvalonEdit.Document
         /// <summary>
         /// The next word or symbol border from offset in the given direction, or -1 when there is none.
         /// </summary>
-        public static int GetNextCaretPosition(TextDocument document, int offset, LogicalDirection direction, CaretPositioningMode mode)
+        public static int GetNextCaretPosition(ITextSource document, int offset, LogicalDirection direction, CaretPositioningMode mode)
         {
             int step = direction == LogicalDirection.Forward ? 1 : -1;
             int position = offset;

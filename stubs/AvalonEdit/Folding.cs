@@ -23,8 +23,6 @@ namespace ICSharpCode.AvalonEdit.Folding
 
         public static FoldingManager Install(TextArea textArea) { return new FoldingManager(); }
 
-        public IEnumerable<NewFolding> AllFoldings { get { return _foldings; } }
-
         /// <summary>Replaces the foldings; when the text has an error from firstErrorOffset on, the foldings after it stay.</summary>
         public void UpdateFoldings(IEnumerable<NewFolding> newFoldings, int firstErrorOffset)
         {

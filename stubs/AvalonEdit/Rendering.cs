@@ -1,6 +1,7 @@
 // Stand-in for the AvalonEdit text editor library (ICSharpCode.AvalonEdit), which the package
 // registry here does not serve: the text view with its renderer lists, services and the
-// mapping between points and document positions (a fixed character cell).
+// mapping between points and document positions (a fixed character cell), and the visual-line
+// types that line transformers are given.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
@@ -22,18 +23,56 @@ namespace ICSharpCode.AvalonEdit.Rendering
         void Draw(TextView textView, DrawingContext drawingContext);
     }
 
-    /// <summary>One run of a visual line: its document range and its text colour.</summary>
-    public class VisualLineElement
+    /// <summary>The text properties of one run; its colour can be changed.</summary>
+    public class VisualLineElementTextRunProperties
     {
-        public int Offset { get; set; }
-        public int Length { get; set; }
-        public Brush ForegroundBrush { get; set; }
+        public Brush ForegroundBrush { get; private set; }
+        public void SetForegroundBrush(Brush value) { ForegroundBrush = value; }
     }
 
-    /// <summary>Changes the runs of a line before it is drawn.</summary>
+    /// <summary>One run of a visual line: its document length, its start relative to the line, its text properties.</summary>
+    public abstract class VisualLineElement
+    {
+        public int DocumentLength { get; private set; }
+        public int RelativeTextOffset { get; internal set; }
+        public VisualLineElementTextRunProperties TextRunProperties { get; private set; }
+    }
+
+    /// <summary>A line as it is drawn.</summary>
+    public sealed class VisualLine
+    {
+        public int StartOffset { get; internal set; }
+    }
+
+    /// <summary>What a line transformer is given about the line being built.</summary>
+    public interface ITextRunConstructionContext
+    {
+        VisualLine VisualLine { get; }
+    }
+
+    /// <summary>Changes the runs of a line before it is drawn (this view draws plain text and runs none).</summary>
     public interface IVisualLineTransformer
     {
-        void Transform(TextDocument document, IList<VisualLineElement> elements);
+        void Transform(ITextRunConstructionContext context, IList<VisualLineElement> elements);
+    }
+
+    public sealed class BackgroundGeometryBuilder
+    {
+        /// <summary>The rectangles a document range covers, one per line.</summary>
+        public static IEnumerable<Rect> GetRectsForSegment(TextView textView, ISegment segment, bool extendToFullWidthAtLineEnd = false)
+        {
+            TextDocument document = textView.Document;
+            int offset = segment.Offset;
+            while (offset < segment.EndOffset || offset == segment.Offset)
+            {
+                DocumentLine line = document.GetLineByOffset(offset);
+                int end = Math.Min(segment.EndOffset, line.EndOffset);
+                yield return new Rect((offset - line.Offset) * TextView.CharWidth, (line.LineNumber - 1) * TextView.LineHeight,
+                    Math.Max(1, end - offset) * TextView.CharWidth, TextView.LineHeight);
+                if (line.NextLine == null || end >= segment.EndOffset) yield break;
+                offset = line.NextLine.Offset;
+            }
+        }
     }
 
     public struct TextViewPosition
@@ -73,21 +112,6 @@ namespace ICSharpCode.AvalonEdit.Rendering
             if (line < 1 || line > Document.LineCount) return null;
             int column = (int)(visualPosition.X / CharWidth) + 1;
             return new TextViewPosition(new TextLocation(line, column));
-        }
-
-        /// <summary>The rectangles a document range covers, one per line.</summary>
-        public IEnumerable<Rect> GetRectsForSegment(ISegment segment)
-        {
-            int offset = segment.Offset;
-            while (offset < segment.EndOffset || offset == segment.Offset)
-            {
-                DocumentLine line = Document.GetLineByOffset(offset);
-                int end = Math.Min(segment.EndOffset, line.EndOffset);
-                yield return new Rect((offset - line.Offset) * CharWidth, (line.LineNumber - 1) * LineHeight,
-                    Math.Max(1, end - offset) * CharWidth, LineHeight);
-                if (line.NextLine == null || end >= segment.EndOffset) yield break;
-                offset = line.NextLine.Offset;
-            }
         }
 
         protected override Size MeasureOverride(Size availableSize)

@@ -17,7 +17,6 @@ namespace ICSharpCode.AvalonEdit
     public class TextEditorOptions
     {
         public bool HighlightCurrentLine { get; set; }
-        public int IndentationSize { get; set; } = 4;
     }
 
     public static class AvalonEditCommands
@@ -127,18 +126,8 @@ namespace ICSharpCode.AvalonEdit.Indentation
 
 namespace ICSharpCode.AvalonEdit.Indentation.CSharp
 {
-    /// <summary>Keeps the indentation of the line above.</summary>
-    public class CSharpIndentationStrategy : IIndentationStrategy
+    /// <summary>Declared for the callers' using directive; nothing calls it.</summary>
+    public class CSharpIndentationStrategy
     {
-        public void IndentLine(TextDocument document, DocumentLine line)
-        {
-            if (line.PreviousLine == null) return;
-            string indent = document.GetText(TextUtilities.GetWhitespaceAfter(document, line.PreviousLine.Offset));
-            document.Replace(TextUtilities.GetWhitespaceAfter(document, line.Offset), indent);
-        }
-        public void IndentLines(TextDocument document, int beginLine, int endLine)
-        {
-            for (int i = beginLine; i <= endLine; i++) IndentLine(document, document.GetLineByNumber(i));
-        }
     }
 }

@@ -60,20 +60,21 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         {
             foreach (var marker in _markers.Where(item => item.EndOffset <= textView.Document.TextLength))
             {
-                foreach (Rect rect in textView.GetRectsForSegment(marker))
+                foreach (Rect rect in BackgroundGeometryBuilder.GetRectsForSegment(textView, marker))
                 {
                     drawingContext.DrawLine(UnderlinePen, rect.BottomLeft, rect.BottomRight);
                 }
             }
         }
 
-        public void Transform(TextDocument document, IList<VisualLineElement> elements)
+        public void Transform(ITextRunConstructionContext context, IList<VisualLineElement> elements)
         {
             foreach (var element in elements)
             {
-                if (_markers.Any(marker => marker.Offset < element.Offset + element.Length && element.Offset < marker.EndOffset))
+                int offset = context.VisualLine.StartOffset + element.RelativeTextOffset;
+                if (_markers.Any(marker => marker.Offset < offset + element.DocumentLength && offset < marker.EndOffset))
                 {
-                    element.ForegroundBrush = Brushes.Red;
+                    element.TextRunProperties.SetForegroundBrush(Brushes.Red);
                 }
             }
         }
