@@ -86,8 +86,8 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
         }
 
         /// <summary>
-        /// Puts the chosen image file into the Image attribute value under the caret (replacing the
-        /// selection), or inserts it at the caret. Files under the image folder are given relative to it.
+        /// Puts the chosen image file into the Image attribute value under the caret (replacing that
+        /// value), or inserts it at the caret. Files under the image folder are given relative to it.
         /// </summary>
         private void SelectImage(object sender, ExecutedRoutedEventArgs e)
         {
@@ -111,7 +111,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
             ISegment segment = null;
             if (_view.xmlEditor.IsAttributeValue(ImageAttribute, ref segment))
             {
-                _view.xmlEditor.Replace(fileName);
+                _view.xmlEditor.textEditor.Document.Replace(segment, fileName);
             }
             else
             {
