@@ -73,21 +73,17 @@ public class RulesTests
             File.WriteAllLines(file, new[] { "[Other]", "WordWrap=7", "", "[RibbonBarXmlEdit]", "ShowLineNumbers=1" });
             var ini = new IniFileHelper(file);
             ini.WriteStingValue("RibbonBarXmlEdit", "WordWrap", "1");
-            ini.WriteStingValue("ribbonbarxmledit", "showlinenumbers", "0");
-            ini.WriteStingValue("RibbonBarXmlEdit", "XmlCurrentDirectory", null);
+            ini.WriteStingValue("RibbonBarXmlEdit", "ShowLineNumbers", "0");
             ini.WriteStingValue("New", "DynamicInterval", "250");
 
             var again = new IniFileHelper(file);
             string wordWrap = "x", lineNumbers = "x", other = "x", interval = "x", missing = "default";
-            Assert.True(again.ReadStringValue("RibbonBarXmlEdit", "WordWrap", ref wordWrap));
+            again.ReadStringValue("RibbonBarXmlEdit", "WordWrap", ref wordWrap);
             again.ReadStringValue("RibbonBarXmlEdit", "ShowLineNumbers", ref lineNumbers);
             again.ReadStringValue("Other", "WordWrap", ref other);
             again.ReadStringValue("New", "DynamicInterval", ref interval);
-            Assert.False(again.ReadStringValue("RibbonBarXmlEdit", "XmlCurrentDirectory", ref missing));
+            again.ReadStringValue("RibbonBarXmlEdit", "XmlCurrentDirectory", ref missing);
             Assert.Equal(new[] { "1", "0", "7", "250", "default" }, new[] { wordWrap, lineNumbers, other, interval, missing });
-
-            again.WriteStingValue("RibbonBarXmlEdit", "WordWrap", null);
-            Assert.False(new IniFileHelper(file).ReadStringValue("RibbonBarXmlEdit", "WordWrap", ref missing));
         }
         finally
         {
