@@ -1,5 +1,5 @@
-// The Shortcut attribute check, the shipped default text against the shipped schema, and the
-// generator's settings in an INI file.
+// The Shortcut attribute check, the shipped default text against the shipped schema, the Format
+// command's indenting, and the generator's settings in an INI file.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -53,6 +53,13 @@ public class RulesTests
         Assert.StartsWith("<RibbonBar>", demo);
         Assert.Empty(Validate(demo));
         Assert.Equal(2, Validate("<RibbonBar><Category Text=\"a\" Colour=\"red\"><Panel Text=\"p\"><Button Text=\"b\" Shortcut=\"Ctrl+\" /></Panel></Category></RibbonBar>").Count);
+    }
+
+    [Fact]
+    public void Format_IndentsAndKeepsTheXmlDeclaration()
+    {
+        Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<RibbonBar>\r\n  <Category Text=\"a\" />\r\n</RibbonBar>",
+            XmlHelper.FormatXmlText("<?xml version=\"1.0\" encoding=\"utf-8\"?><RibbonBar><Category Text=\"a\" /></RibbonBar>"));
     }
 
     [Fact]

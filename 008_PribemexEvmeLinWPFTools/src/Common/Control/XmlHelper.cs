@@ -89,22 +89,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         public static void FormatXml(TextArea textArea)
         {
             string text = textArea.Document.Text;
-            var document = new XmlDocument { XmlResolver = null };
-            try
-            {
-                document.LoadXml(text);
-            }
-            catch (XmlException)
-            {
-                return;
-            }
-            var writer = new StringWriter();
-            var settings = new XmlWriterSettings { Indent = true, IndentChars = "  ", OmitXmlDeclaration = true, NewLineChars = "\r\n" };
-            using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
-            {
-                document.WriteTo(xmlWriter);
-            }
-            string formatted = writer.ToString();
+            string formatted = FormatXmlText(text);
             if (formatted == text) return;
 
             int visible = 0;
@@ -120,6 +105,30 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 caret++;
             }
             textArea.Caret.Offset = caret;
+        }
+
+        /// <summary>
+        /// The text indented by two spaces a level, with its XML declaration when it has one; a text that is
+        /// not well-formed is returned as it is.
+        /// </summary>
+        public static string FormatXmlText(string text)
+        {
+            var document = new XmlDocument { XmlResolver = null };
+            try
+            {
+                document.LoadXml(text);
+            }
+            catch (XmlException)
+            {
+                return text;
+            }
+            var writer = new StringWriter();
+            var settings = new XmlWriterSettings { Indent = true, IndentChars = "  ", OmitXmlDeclaration = !(document.FirstChild is XmlDeclaration), NewLineChars = "\r\n" };
+            using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
+            {
+                document.WriteTo(xmlWriter);
+            }
+            return writer.ToString();
         }
     }
 }
