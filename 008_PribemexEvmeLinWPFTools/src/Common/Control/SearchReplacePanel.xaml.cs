@@ -20,9 +20,6 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         private SearchReplacePanelAdorner _adorner;
         private bool _isOpen;
 
-        /// <summary>Raised when the pattern or one of the search options changes.</summary>
-        public event EventHandler<SearchOptionsChangedEventArgs> SearchOptionsChanged;
-
         private SearchReplacePanel()
         {
             InitializeComponent();
@@ -36,11 +33,6 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
             panel._adorner = new SearchReplacePanelAdorner(textArea, panel);
             panel.expander.Checked += (sender, e) => panel.replacePanel.Visibility = Visibility.Visible;
             panel.expander.Unchecked += (sender, e) => panel.replacePanel.Visibility = Visibility.Collapsed;
-            panel.searchTextBox.TextChanged += (sender, e) => panel.OnSearchOptionsChanged();
-            foreach (var checkBox in new[] { panel.matchCaseCheckBox, panel.wholeWordsCheckBox, panel.useRegexCheckBox })
-            {
-                checkBox.Click += (sender, e) => panel.OnSearchOptionsChanged();
-            }
             panel.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceNext, (sender, e) => panel.ReplaceNext()));
             panel.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceAll, (sender, e) => panel.ReplaceAll()));
             textArea.CommandBindings.Add(new CommandBinding(ApplicationCommands.Find, (sender, e) => panel.Open()));
@@ -86,12 +78,6 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 Close();
                 e.Handled = true;
             }
-        }
-
-        private void OnSearchOptionsChanged()
-        {
-            SearchOptionsChanged?.Invoke(this, new SearchOptionsChangedEventArgs(searchTextBox.Text,
-                matchCaseCheckBox.IsChecked == true, useRegexCheckBox.IsChecked == true, wholeWordsCheckBox.IsChecked == true));
         }
 
         /// <summary>The pattern as a regular expression, or null (with the error shown) when it is not valid.</summary>
