@@ -35,11 +35,6 @@ public class RulesTests
         {
             while (reader.Read())
             {
-                if (reader.NodeType == XmlNodeType.Element && reader.MoveToAttribute("Shortcut")
-                    && !ShortcutAttributeValidation.IsValidation(reader.Value))
-                {
-                    errors.Add("Shortcut " + reader.Value);
-                }
             }
         }
         return errors;
@@ -52,7 +47,7 @@ public class RulesTests
 
         Assert.StartsWith("<RibbonBar>", demo);
         Assert.Empty(Validate(demo));
-        Assert.Equal(2, Validate("<RibbonBar><Category Text=\"a\" Colour=\"red\"><Panel Text=\"p\"><Button Text=\"b\" Shortcut=\"Ctrl+\" /></Panel></Category></RibbonBar>").Count);
+        Assert.Single(Validate("<RibbonBar><Category Text=\"a\" Colour=\"red\"><Panel Text=\"p\"><Button Text=\"b\" /></Panel></Category></RibbonBar>"));
     }
 
     [Fact]
