@@ -70,7 +70,14 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     int end, n = read_lines(file, lines);
     int i = find_key(lines, n, section, key, &end);
     FILE *f;
-    if (i < 0)
+    if (!val)
+    {
+        /* a null value deletes the key, as on Windows */
+        if (i < 0) return 1;
+        memmove(lines[i], lines[i + 1], (size_t)(n - i - 1) * LINE_LEN);
+        n--;
+    }
+    else if (i < 0)
     {
         if (n + 2 > MAX_LINES) return 0;
         if (end < 0)
@@ -82,7 +89,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         n++;
         i = end;
     }
-    snprintf(lines[i], LINE_LEN, "%s=%s", key, val ? val : "");
+    if (val) snprintf(lines[i], LINE_LEN, "%s=%s", key, val);
     f = fopen(file, "w");
     if (!f) return 0;
     for (int j = 0; j < n; j++) fprintf(f, "%s\n", lines[j]);
