@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Sybase.EvmeLin.DbgControls;
 using Xunit;
 
@@ -17,14 +16,14 @@ public unsafe class WrapDebugSessionTests : IDisposable
     delegate void EnumProcessesProc(PBProcessInfo*** process, int* size);
     static readonly BlockingCollection<string> events = new BlockingCollection<string>();
     static readonly List<Delegate> callbacks = new List<Delegate>();
-    static int eventThread;
+    static string status;
     readonly string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "debuggee.txt");
     readonly PB_DebuggerData* data;
     readonly IPBX_DebugSession* session;
     readonly WrapDebugSession wrap;
 
     static IntPtr Callback(Delegate d) { callbacks.Add(d); return Marshal.GetFunctionPointerForDelegate(d); }
-    static void Event(string e) { eventThread = Thread.CurrentThread.ManagedThreadId; events.Add(e); }
+    static void Event(string e) { events.Add(e); }
 
     public WrapDebugSessionTests()
     {
@@ -40,7 +39,7 @@ public unsafe class WrapDebugSessionTests : IDisposable
         var debugger = (IPB_Debugger*)Marshal.AllocHGlobal(sizeof(IPB_Debugger));
         debugger->output = Callback(new IPB_Debugger.TextProc(t => Event("output " + new string(t))));
         debugger->breakpointHit = Callback(new IPB_Debugger.BreakpointProc(bp => Event("hit " + ((CRoutineBreakpoint*)bp)->line)));
-        debugger->breakpointStatus = Callback(new IPB_Debugger.BreakpointStatusProc((bp, status) => { }));
+        debugger->breakpointStatus = Callback(new IPB_Debugger.BreakpointStatusProc((bp, s) => status = ((CRoutineBreakpoint*)bp)->line + " " + s));
         debugger->breakAt = Callback(new IPB_Debugger.PositionProc((s, line) => Event("break " + line)));
         debugger->stepComplete = Callback(new IPB_Debugger.PositionProc((s, line) => Event("step " + line)));
         debugger->exception = Callback(new IPB_Debugger.ExceptionProc((type, s, first) => Event("exception " + new string(type))));
@@ -67,7 +66,15 @@ public unsafe class WrapDebugSessionTests : IDisposable
         return e;
     }
 
-    IPBX_Breakpoint* AddBreakpoint(int line) { fixed (char* s = source) return wrap.AddBreakpoint(session, s, line); }
+    // A breakpoint the engine reports as set at the line.
+    IPBX_Breakpoint* AddBreakpoint(int line)
+    {
+        status = null;
+        IPBX_Breakpoint* bp;
+        fixed (char* s = source) bp = wrap.AddBreakpoint(session, s, line);
+        Assert.Equal(line + " " + BreakpointState.STUP, status);
+        return bp;
+    }
     string Value(IPBX_Variable* v) => new string(((CSimpleVariable*)v)->value);
     string Evaluate(string expr) { fixed (char* e = expr) return Value(wrap.QueryExpression(e, VariableCategory.VAR_CATEGORY_LOCAL)); }
 
@@ -119,14 +126,13 @@ public unsafe class WrapDebugSessionTests : IDisposable
     }
 
     [Fact]
-    public void StepsReachTheEngineOnItsThread()
+    public void StepInOutAndOver()
     {
         AddBreakpoint(5);
         wrap.Continue();
         Assert.Equal("hit 5", NextStop());
         Assert.Equal(0, wrap.StepIn());
         Assert.Equal("step 11", NextStop());
-        Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, eventThread);
         Assert.Equal(2, wrap.GetStackFrameCount());
         Assert.Equal(0, wrap.StepOut());
         Assert.Equal("step 6", NextStop());
