@@ -1324,14 +1324,6 @@ public class WrapDebugSession : MarshalByRefObject
                     break;
                 }
             }
-            foreach (CMappingOBJVAR mapping in m_objvars)
-            {
-                if (mapping.dv == dv)
-                {
-                    m_pCurrOBJVAR = mapping;
-                    return mapping.pParent;
-                }
-            }
         }
         else
         {

@@ -181,6 +181,21 @@ public unsafe class WrapDebugSessionTests : IDisposable
     }
 
     [Fact]
+    public void NextListingShowsChangedElementAndField()
+    {
+        AddBreakpoint(14);
+        AddBreakpoint(16);
+        wrap.Continue();
+        Assert.Equal("hit 14", NextStop());
+        Assert.Equal("1", Value(wrap.ElementAt(Local("li_v"), 0, false)));
+        Assert.Equal("2", Value(wrap.GetFieldAt(Local("lo_point"), 1, false)));
+        wrap.Continue();   // li_v[1] = 50, lo_point.y = 7
+        Assert.Equal("hit 16", NextStop());
+        Assert.Equal("50", Value(wrap.ElementAt(Local("li_v"), 0, false)));
+        Assert.Equal("7", Value(wrap.GetFieldAt(Local("lo_point"), 1, false)));
+    }
+
+    [Fact]
     public void EnumProcessesListsThisProcess()
     {
         var enumProcesses = (EnumProcessesProc)Delegate.CreateDelegate(typeof(EnumProcessesProc),
