@@ -261,10 +261,11 @@ namespace DotNetDebugEngine
             list.Add(new DbgValue(name, SybVarCat.VC_SIMPLE, scope, Eval(text.Substring(eq + 1))));
         }
 
-        // A variable by path (a, a.b, a[2]): the active frame's first, then shared, then global.
+        // A variable by path (a, a.b, a[2]), nothing else: the active frame's first, then shared, then global.
         DbgValue Resolve(string path)
         {
             DbgValue v = null;
+            if (!Regex.IsMatch(path, @"^[A-Za-z_]\w*(\.[A-Za-z_]\w*|\[\d+\])*$")) return null;
             foreach (Match m in Regex.Matches(path, @"([A-Za-z_]\w*)|\[(\d+)\]"))
             {
                 if (v == null && m.Index == 0)
@@ -278,9 +279,12 @@ namespace DotNetDebugEngine
             return v;
         }
 
+        const string Token = @"""[^""]*""|\d+|[A-Za-z_][\w.\[\]]*|<>|[-+=<>]";
+
         string Eval(string expr)
         {
-            var toks = Regex.Matches(expr, @"""[^""]*""|\d+|[A-Za-z_][\w.\[\]]*|<>|[-+=<>]").Cast<Match>().Select(m => m.Value).ToList();
+            if (Regex.Replace(expr, Token, "").Trim().Length > 0) throw new ArgumentException("cannot evaluate " + expr);
+            var toks = Regex.Matches(expr, Token).Cast<Match>().Select(m => m.Value).ToList();
             int cmp = toks.FindIndex(t => t == "=" || t == "<>" || t == "<" || t == ">");
             if (cmp < 0) return Sum(toks);
             string a = Sum(toks.Take(cmp).ToList()), b = Sum(toks.Skip(cmp + 1).ToList());
@@ -291,6 +295,7 @@ namespace DotNetDebugEngine
 
         string Sum(List<string> toks)
         {
+            if (toks.Count % 2 == 0 || toks.Where((t, i) => i % 2 == 1 && t != "+" && t != "-").Any()) throw new ArgumentException("cannot evaluate " + string.Join(" ", toks));
             string acc = Term(toks[0]);
             for (int i = 1; i + 1 < toks.Count; i += 2)
             {
