@@ -137,6 +137,7 @@ namespace DotNetDebugEngine
         {
             if (!paused && m != Mode.Kill && m != Mode.Detached) return stepDone;
             mode = m; runToLine = line; stepDepth = frames.Count;
+            active = 0;   // the chosen frame is for inspecting: running starts from the top one
             stepDone.Reset();
             paused = false;
             resume.Set();
@@ -197,7 +198,6 @@ namespace DotNetDebugEngine
 
         void Pause(Action raise)
         {
-            active = 0;
             paused = true;
             stepDone.Set();
             raise();
