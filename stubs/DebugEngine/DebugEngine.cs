@@ -91,6 +91,7 @@ namespace DotNetDebugEngine
         int active, stepDepth, runToLine, pid;
         Mode mode = Mode.Continue;
         volatile bool paused;
+        bool resumed;
         AutoResetEvent resume = new AutoResetEvent(false);
         ManualResetEvent stepDone = new ManualResetEvent(true);
         PostOutputEventHandler onOutput; PostBreakPointEventHandler onBreakpoint; PostBreakPointNotifyEventHandler onBreakpointNotify;
@@ -158,7 +159,7 @@ namespace DotNetDebugEngine
         // The debuggee: runs statement by statement, stopping where the mode or a breakpoint says.
         void Debuggee()
         {
-            bool entry = true, resumed = false;
+            bool entry = true;
             while (frames.Count > 0 && mode != Mode.Kill)
             {
                 var f = frames[0];
@@ -226,7 +227,13 @@ namespace DotNetDebugEngine
                     break;
                 case "throw":
                     catchExceptions.TryGetValue(rest, out int flag);
-                    if (flag != 0 && mode != Mode.Detached) { f.line--; Pause(() => onException?.Invoke(rest, f.source, true)); f.line++; }
+                    if (flag != 0 && mode != Mode.Detached)
+                    {
+                        int line = --f.line;
+                        Pause(() => onException?.Invoke(rest, f.source, true));
+                        resumed = f.line != line;
+                        if (!resumed) f.line++;
+                    }
                     break;
                 case "global": Assign(globals, rest, VariableCategory.VAR_CATEGORY_GLOBAL); break;
                 case "shared": Assign(shared, rest, VariableCategory.VAR_CATEGORY_SHARED); break;
