@@ -174,7 +174,8 @@ namespace DotNetDebugEngine
                 if (mode == Mode.Kill) break;
                 resumed = f.line != at;   // the next statement was set: run from there
                 if (resumed) continue;
-                Execute(f, text);
+                try { Execute(f, text); }
+                catch (ArgumentException e) { onOutput?.Invoke("error at line " + at + ": " + e.Message); }   // the script's mistake: reported, the run goes on
             }
             paused = false;
             stepDone.Set();
@@ -222,7 +223,7 @@ namespace DotNetDebugEngine
                 case "end": frames.RemoveAt(0); break;
                 case "call":
                     int at = Array.FindIndex(lines, l => l.Trim() == "function " + rest) + 1;
-                    if (at == 0) throw new InvalidOperationException("no function " + rest);
+                    if (at == 0) throw new ArgumentException("no function " + rest);
                     frames.Insert(0, new Frame { function = rest, source = source, line = at + 1 });
                     break;
                 case "throw":
