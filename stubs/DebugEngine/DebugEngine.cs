@@ -121,6 +121,7 @@ namespace DotNetDebugEngine
 
         public override void Run()
         {
+            breakpoints.ForEach(Bind);   // those set before the script was loaded
             frames.Add(new Frame { function = appName, source = source, line = 1 });
             new Thread(Debuggee) { IsBackground = true, Name = "debuggee" }.Start();
         }
@@ -326,10 +327,16 @@ namespace DotNetDebugEngine
         public override void SetBreakPoint(string fileName, int lineNo)
         {
             if (GetBreakPoint(fileName, lineNo) != null) return;
-            int line = lineNo;
-            while (line < lines.Length && (lines[line - 1].Trim().Length == 0 || lines[line - 1].Trim().StartsWith("//"))) line++;
-            var bp = new Breakpoint { engine = this, source = fileName, line = line, originalLine = lineNo };
+            var bp = new Breakpoint { engine = this, source = fileName, originalLine = lineNo };
             breakpoints.Add(bp);
+            Bind(bp);
+        }
+        // Moves the breakpoint to the first statement at or after the line it was set on.
+        void Bind(Breakpoint bp)
+        {
+            int line = bp.originalLine;
+            while (line < lines.Length && (lines[line - 1].Trim().Length == 0 || lines[line - 1].Trim().StartsWith("//"))) line++;
+            bp.line = line;
             onBreakpointNotify?.Invoke(bp, BreakpointState.STUP);
         }
         public override void RemoveBreakPoint(string fileName, int lineNo) { GetBreakPoint(fileName, lineNo)?.Delete(); }
