@@ -383,7 +383,10 @@ namespace DotNetDebugEngine
         {
             var list = new ArrayList();
             foreach (var p in System.Diagnostics.Process.GetProcesses())
-                list.Add(new ProcessInfo { fname = p.ProcessName, title = p.ProcessName, pid = p.Id });
+            {
+                try { list.Add(new ProcessInfo { fname = p.ProcessName, title = p.ProcessName, pid = p.Id }); }
+                catch (InvalidOperationException) { }   // it ended after the listing: no longer a running process
+            }
             return list;
         }
         public override void SetActivateDebugeeProcessID(int pID) { pid = pID; }
