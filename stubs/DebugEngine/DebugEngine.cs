@@ -196,7 +196,8 @@ namespace DotNetDebugEngine
         {
             bp.hits++;
             if (bp.interval > 1 && bp.hits % bp.interval != 0) return false;
-            return string.IsNullOrEmpty(bp.condition) || Eval(bp.condition) != "0";
+            try { return string.IsNullOrEmpty(bp.condition) || Eval(bp.condition) != "0"; }
+            catch (ArgumentException e) { onOutput?.Invoke("error in the condition at line " + bp.line + ": " + e.Message); return true; }   // reported as a script's mistake; it stops there
         }
 
         void Pause(Action raise)
