@@ -626,6 +626,7 @@ internal class GetFrameThread
 					if(intptrFunction!=IntPtr.Zero)
 					{
 						Module1.lstrcpyW(strFunction, (Char*)(void*)intptrFunction);
+						Marshal.FreeHGlobal(intptrFunction);
 					}
 					line=-1;
 					managed=false;
@@ -643,6 +644,7 @@ internal class GetFrameThread
 				if(pStrInter!=IntPtr.Zero)
 				{
 					Module1.lstrcpyW(strSource, (Char*)(void*)pStrInter);
+					Marshal.FreeHGlobal(pStrInter);
 				}
 				line=ret.GetLine();
 				managed=ret.IsManaged;
@@ -679,6 +681,7 @@ internal class SetFrameThread
 			if(intStr!=IntPtr.Zero)
 			{
 				Module1.lstrcpyW(strSource, (Char*)(void*)intStr);
+				Marshal.FreeHGlobal(intStr);
 			}
 			line=ret.GetLine();
 			managed=ret.IsManaged;
@@ -724,6 +727,7 @@ internal class GetSourceThread
 	 		if(intStr!=IntPtr.Zero)
 	 		{
 				Module1.lstrcpyW(strSource, (Char*)(void*)intStr);
+				Marshal.FreeHGlobal(intStr);
 	 		}
 			
 		
