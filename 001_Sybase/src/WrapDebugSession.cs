@@ -83,6 +83,7 @@ public class WrapDebugSession : MarshalByRefObject
             {
                 needRetry = true;
                 defendError++;
+                System.Threading.Thread.Sleep(1000);
             }
         }
         while (needRetry);
@@ -124,6 +125,7 @@ public class WrapDebugSession : MarshalByRefObject
             if (hGlobal2 != (IntPtr)0)
             {
                 Module1.lstrcpyW(nativeType, (char*)hGlobal2);
+                Marshal.FreeHGlobal(hGlobal2);
             }
         }
 
@@ -144,6 +146,7 @@ public class WrapDebugSession : MarshalByRefObject
                 if (hGlobal4 != (IntPtr)0)
                 {
                     Module1.lstrcpyW(nativeName, (char*)hGlobal4);
+                    Marshal.FreeHGlobal(hGlobal4);
                 }
             }
         }
@@ -156,6 +159,7 @@ public class WrapDebugSession : MarshalByRefObject
             if (hGlobal6 != (IntPtr)0)
             {
                 Module1.lstrcpyW(nativeFormat, (char*)hGlobal6);
+                Marshal.FreeHGlobal(hGlobal6);
             }
         }
         switch (dv.Category)
@@ -163,6 +167,7 @@ public class WrapDebugSession : MarshalByRefObject
             case SybVarCat.VC_SIMPLE:
                 if ((Module1.lstrlenW(nativeName) == 0) && (dv.SymType != SimpType.ST_PBX))
                 {
+                    FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
                 var pVariable = (CSimpleVariable*)Module1.@new(32u);
@@ -212,6 +217,7 @@ public class WrapDebugSession : MarshalByRefObject
             case SybVarCat.VC_OBJECT:
                 if (Module1.lstrlenW(nativeName) == 0)
                 {
+                    FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
                 int fieldCount = dv.FieldCount;
@@ -264,6 +270,7 @@ public class WrapDebugSession : MarshalByRefObject
             case SybVarCat.VC_ARRAY:
                 if (Module1.lstrlenW(nativeName) == 0)
                 {
+                    FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
                 var pVariable2 = (CArrayVariable*)Module1.@new(32u);
@@ -314,11 +321,14 @@ public class WrapDebugSession : MarshalByRefObject
                 break;
 
             case SybVarCat.VC_DYNAMIC:
+            default:
+                FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                 break;
 
             case SybVarCat.VC_SHARED:
                 if (Module1.lstrlenW(nativeName) == 0)
                 {
+                    FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
                 int fieldCount2 = dv.FieldCount;
@@ -417,6 +427,26 @@ public class WrapDebugSession : MarshalByRefObject
             }
         }
         return api_var;
+    }
+
+    unsafe private static void FreeNativeStrings(char* nativeName, char* nativeFormat, char* nativeType, char* express)
+    {
+        if (express != null)
+        {
+            Module1.delete((void*)nativeName);
+        }
+        else if (nativeName != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(nativeName));
+        }
+        if (nativeFormat != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(nativeFormat));
+        }
+        if (nativeType != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(nativeType));
+        }
     }
 
     unsafe public IDbgBreakpoint GetBreakPoint(char* source, int line)
