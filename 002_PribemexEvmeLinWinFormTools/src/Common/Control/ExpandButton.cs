@@ -96,11 +96,11 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
             this.ButtonCenterColorStart = Color.White;
             this.ButtonCenterColorEnd = Color.White;
             this.BorderColor = Color.Black;       //边框颜色黑色
-            this.FocusBorderColor = Color.Black;    //按钮获得焦点后的边框颜色
+            this.FocusBorderColor = Color.Orange;    //按钮获得焦点后的边框颜色
             this.IconColor = Color.Black;       //按钮中间标志的颜色
             this.BorderWidth = 1;
             this.BorderTransparent = 200;
-            this.GradientAngle = 180;
+            this.GradientAngle = 90;
             this.mouseEnter = false;
             this.buttonPressed = false;
             this.buttonClicked = false;
@@ -118,9 +118,9 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
 
             //填充椭圆
             myResize();
-            LinearGradientBrush brush = new LinearGradientBrush
-                (rect, this.ButtonCenterColorStart, this.ButtonCenterColorEnd, this.GradientAngle);
-            PaintShape(g, brush, rect);
+            using (LinearGradientBrush brush = new LinearGradientBrush
+                (rect, this.ButtonCenterColorStart, this.ButtonCenterColorEnd, this.GradientAngle))
+                PaintShape(g, brush, rect);
 
             //绘画边
             DrawBorder(g);
@@ -149,6 +149,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
                 pen.DashStyle = DashStyle.Custom;
                 pen.DashPattern = new float[]{1.5F,1.5F};
                 g.DrawRectangle(pen, new Rectangle(p, size.ToSize()));
+                pen.Dispose();
             }
         }
 
@@ -156,7 +157,9 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
         {
             base.OnMouseClick(e);
             this.buttonClicked = !this.buttonClicked;
-            this.DataBindings["IsChecked"].WriteValue();
+            Binding binding = this.DataBindings["IsChecked"];
+            if (binding != null)
+                binding.WriteValue();
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -173,7 +176,9 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
             if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Space)
             {
                 this.buttonClicked = !this.buttonClicked;
-                this.DataBindings["IsChecked"].WriteValue();
+                Binding binding = this.DataBindings["IsChecked"];
+                if (binding != null)
+                    binding.WriteValue();
                 e.IsInputKey = true;
                 this.Invalidate();
             }
@@ -225,8 +230,10 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
                                                   new Point(w + distance, h + distance + 2)
                                               };
 
-                    SolidBrush solidBrushIt = new SolidBrush(this.IconColor);
-                    g.DrawLines(new Pen(solidBrushIt, 2F), linePoints);
+                    using (SolidBrush solidBrushIt = new SolidBrush(this.IconColor))
+                    using (Pen iconPen = new Pen(solidBrushIt, 2F))
+                        g.DrawLines(iconPen, linePoints);
+                    polyPath.Dispose();
 
                 }
                 else
@@ -245,8 +252,10 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
                                                   new Point(w + distance, x)
                                               };
 
-                    SolidBrush solidBrushIt = new SolidBrush(this.IconColor);
-                    g.DrawLines(new Pen(solidBrushIt, 2F), linePoints);
+                    using (SolidBrush solidBrushIt = new SolidBrush(this.IconColor))
+                    using (Pen iconPen = new Pen(solidBrushIt, 2F))
+                        g.DrawLines(iconPen, linePoints);
+                    polyPath.Dispose();
                 }
             }
         }
@@ -285,6 +294,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
      this.GradientAngle);
             }
             this.PaintShape(g, brush, tempRect);
+            brush.Dispose();
         }
 
         protected virtual void DrawBorder(Graphics g)
@@ -292,16 +302,17 @@ namespace Pribemex.EvmeLin.WinFormTools.Common.Control
             Pen borderPen = new Pen(this.BorderColor);
             if (this.Focused)
             {
-                myResizeFocused();
+                RectangleF focusedRect = myResizeFocused();
                 borderPen.Color = this.FocusBorderColor;
                 borderPen.Width = 2.0F;
-                PaintShape(g, borderPen, rect);
+                PaintShape(g, borderPen, focusedRect);
             }
             else
             {
                 borderPen.Width = this.BorderWidth;
                 PaintShape(g, borderPen, rect);
             }
+            borderPen.Dispose();
         }
 
         protected virtual void DrawPressState(Graphics g)
