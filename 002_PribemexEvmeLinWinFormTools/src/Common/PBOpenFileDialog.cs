@@ -79,8 +79,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             public string lpstrCustomFilter;
             public int nMaxCustFilter;
             public int nFilterIndex;
-            [MarshalAs(UnmanagedType.LPTStr)]
-            public string lpstrFile;
+            public IntPtr lpstrFile;
             public int nMaxFile;
             [MarshalAs(UnmanagedType.LPTStr)]
             public string lpstrFileTitle;
@@ -280,14 +279,14 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             ofn.lpstrInitialDir = local;
             // A 520-space buffer receives the chosen path, and nMaxFile is set to half its length,
             // 260 characters.
-            ofn.lpstrFile = new string(' ', 520);
-            ofn.nMaxFile = (ofn.lpstrFile.Length/2);
+            var fileBuffer = new string(' ', 520);
+            ofn.lpstrFile = Marshal.StringToHGlobalAuto(fileBuffer);
+            ofn.nMaxFile = (fileBuffer.Length/2);
             ofn.lpstrTitle = m_Title;
             ofn.lpstrDefExt = m_DefaultExt;
-            // Requires an active form; with none, Form.ActiveForm is null and this line throws
-            // before the dialog opens.
-            ofn.hwndOwner = Form.ActiveForm.Handle;
-            m_ActiveScreen = Screen.FromControl(Form.ActiveForm);
+            Form activeForm = Form.ActiveForm;
+            ofn.hwndOwner = activeForm != null ? activeForm.Handle : IntPtr.Zero;
+            m_ActiveScreen = activeForm != null ? Screen.FromControl(activeForm) : Screen.PrimaryScreen;
             // OFN_ENABLEHOOK makes the dialog call lpfnHook, and OFN_EXPLORER keeps the
             // Explorer-style dialog while it is hooked. OK is accepted only when the file and path
             // exist.
@@ -300,21 +299,26 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
 
             // False means either cancel or failure. CommDlgExtendedError returns 0 when the user
             // cancelled, so only real errors throw.
-            if (!GetOpenFileName(ref ofn))
+            bool opened = GetOpenFileName(ref ofn);
+            string files = Marshal.PtrToStringAuto(ofn.lpstrFile, ofn.nMaxFile);
+            Marshal.FreeHGlobal(ofn.lpstrFile);
+            if (!opened)
             {
+                Environment.CurrentDirectory = _currentDirectory;
                 int error = CommDlgExtendedError();
                 if (error != 0)
                     throw new ApplicationException("Couldn't show file open dialog - " + error);
                 return false;
             }
 
-            m_FileName = ofn.lpstrFile;
+            string[] parts = files.Split('\0');
+            m_FileName = parts[0];
+            if (m_MultiSelect && parts.Length > 1 && parts[1].Length > 0)
+                m_FileName = Path.Combine(parts[0], parts[1]);
             // The chosen folder becomes the starting folder for every later dialog that reads
             // WindowGeneric.InitialDirectory.
             WindowGeneric.InitialDirectory = Path.GetDirectoryName(m_FileName);
 
-            // Runs only on the success path; a cancelled or failed call returns before reaching
-            // it.
             Environment.CurrentDirectory = _currentDirectory;
             return true;
         }
