@@ -176,7 +176,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             switch (encoding)
             {
                 case EncodingType.EncodingANSI:
-                    return Encoding.ASCII;
+                    return Encoding.Default;
                 case EncodingType.EncodingUTF16LE:
                     return System.Text.Encoding.Unicode;
                 case EncodingType.EncodingUTF8:
@@ -430,6 +430,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
                         btnSave = GetDlgItem(parent, 1148);
                         IntPtr itemdata = Marshal.AllocHGlobal(0);
                         SendMessage(btnSave, CB_SETITEMDATA, itemdata.ToInt32(), 1);
+                        Marshal.FreeHGlobal(itemdata);
 
                         ebFilename = GetDlgItem(parent, 1089);
                         RECT rect = new RECT();
@@ -629,8 +630,9 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             ofn.lpstrTitle = m_Title;
             ofn.lpstrDefExt = m_DefaultExt;
          
-            ofn.hwndOwner = Form.ActiveForm.Handle;
-            m_ActiveScreen = Screen.FromControl(Form.ActiveForm);
+            Form activeForm = Form.ActiveForm;
+            ofn.hwndOwner = activeForm != null ? activeForm.Handle : IntPtr.Zero;
+            m_ActiveScreen = activeForm != null ? Screen.FromControl(activeForm) : Screen.PrimaryScreen;
             ofn.Flags =OFN_OVERWRITEPROMPT|OFN_NOTESTFILECREATE|OFN_PATHMUSTEXIST|OFN_HIDEREADONLY|OFN_ENABLEHOOK;
             ofn.lpfnHook = new OFNHookProcDelegate(HookProc);
             if (Environment.OSVersion.Platform != PlatformID.Win32NT)
@@ -648,6 +650,7 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
             }
             else
             {
+                Environment.CurrentDirectory = _currentDirectory;
                 int retVal = CommDlgExtendedError();
                 if (retVal != 0)
                 {

@@ -456,8 +456,6 @@ namespace Pribemex.EvmeLin.WPFTools.Common
                 return false;
             }
             WindowGeneric.InitialDirectory = Path.GetDirectoryName(m_FileName);
-            //恢复默认路径
-            Environment.CurrentDirectory = _currentDirectory;
             return true;
         }
 
