@@ -344,7 +344,11 @@ namespace Pribemex.EvmeLin.WinFormTools.Common
 
                 using (MemoryStream ms = new MemoryStream(pngArray)) //new一个内存流 
                 {
-                    Bitmap image2 = new Bitmap(ms);  //生成Bitmap对象 
+                    Bitmap image2;
+                    using (Bitmap temp = new Bitmap(ms))
+                    {
+                        image2 = new Bitmap(temp);  //生成Bitmap对象 
+                    }
 
                     return image2;
                 }
