@@ -220,6 +220,7 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator
             timerImport.Stop();
             var errorContext = new DotNetErrorContextView(viewModel.AssemblyErrorTreeView);
             errorContext.ShowDialog(this);
+            errorContext.Dispose();
             timerImport.Start();
         }
         #endregion
