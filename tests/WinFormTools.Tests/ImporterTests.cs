@@ -152,6 +152,19 @@ namespace Demo.Other {
         }
 
         [Fact]
+        public void ATargetWithNoLibrariesCanBeChosen()
+        {
+            var viewModel = new DotNetGeneratorViewModel
+            {
+                PBDirectory = new Dictionary<string, string[]> { { "app.pbt", new string[0] } },
+                DefaultPBTPath = "app.pbt",
+            };
+            viewModel.PBTFileNames = viewModel.PBDirectory.Keys.ToArray();
+            Assert.Equal("app.pbt", viewModel.SelectPBTFile);
+            Assert.Empty(viewModel.PBLFileNames);
+        }
+
+        [Fact]
         public void UnsupportedItemsAreListedWithTheirReason()
         {
             var viewModel = Load(true, true, out _);

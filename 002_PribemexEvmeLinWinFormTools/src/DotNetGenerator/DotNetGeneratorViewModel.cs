@@ -445,10 +445,9 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator
                 {
                     _pblFileNames = value;
                     OnPropertyChanged("PBLFileNames");
-                    // When PBTFileNames is not null, the first library in the new list becomes the
-                    // selection, which triggers a PBL preview refresh. That first entry must
-                    // exist.
-                    if (this.PBTFileNames != null)
+                    // When PBTFileNames is not null and the new list has entries, the first library
+                    // in the new list becomes the selection, which triggers a PBL preview refresh.
+                    if (this.PBTFileNames != null && this.PBLFileNames != null && this.PBLFileNames.Length > 0)
                     {
                         SelectPBLFile = this.PBLFileNames[0];
                     }
