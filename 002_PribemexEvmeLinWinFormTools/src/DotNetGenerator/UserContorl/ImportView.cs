@@ -185,7 +185,7 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator.UserContorl
         private void cbDestPBT_DrawItem(object sender, DrawItemEventArgs e)
         {
             e.DrawBackground();
-            string strItemText = this.cbDestPBL.Items[e.Index].ToString();
+            string strItemText = this.cbDestPBT.Items[e.Index].ToString();
             SizeF sizeText = e.Graphics.MeasureString(strItemText, e.Font);
             e.Graphics.DrawString(strItemText, e.Font, Brushes.Black, e.Bounds);
 
