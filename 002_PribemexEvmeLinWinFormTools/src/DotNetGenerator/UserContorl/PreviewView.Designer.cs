@@ -34,7 +34,7 @@ namespace Pribemex.EvmeLin.WinFormTools.DotNetGenerator.UserContorl
 			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 23F));
 			this.tableLayoutPanel2.Controls.Add(this.tvSelectToImport, 0, 1);
-			this.tableLayoutPanel2.Controls.Add(this.tvPreview, 0, 1);
+			this.tableLayoutPanel2.Controls.Add(this.tvPreview, 1, 1);
 			this.tableLayoutPanel2.Controls.Add(this.lblSelect, 0, 0);
 			this.tableLayoutPanel2.Controls.Add(this.lblPreview, 1, 0);
 			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
