@@ -129,7 +129,7 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
             {
                 return;
             }
-            if (strCategory.IndexOf(this.CategoryName) == 0 )
+            if (this.CategoryName.Length == 0 || strCategory == this.CategoryName || strCategory.StartsWith(this.CategoryName + "|", StringComparison.Ordinal))
             {
                 this.IsExpanded = true;
                 strCategory = strCategory.Substring(this.CategoryName.Length).TrimStart('|');
