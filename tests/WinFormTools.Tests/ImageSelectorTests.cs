@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Pribemex.EvmeLin.WinFormTools.Common;
 using Pribemex.EvmeLin.WinFormTools.ImageSelector;
 using Xunit;
 
@@ -55,6 +56,20 @@ namespace WinFormTools.Tests
             Assert.True(Find<RadioButton>(view, "rbFile").Checked);
             Assert.Equal(file, Find<TextBox>(view, "tbFile").Text);
             view.Close();
+        }
+
+        [Fact]
+        public void ACategoryListsOnlyItsOwnImages()
+        {
+            var viewModel = new ImageSelectorViewModel("", "BIP");
+            viewModel.ResoureImageInfo = new System.Collections.Generic.List<ResoureImageModel>
+            {
+                new ResoureImageModel { Name = "Cut!", Category = "Toolbar|Edit" },
+                new ResoureImageModel { Name = "Find!", Category = "Toolbar|EditFind" },
+            };
+            viewModel.SelectedResourcesCategory = new ImageCategory { CategoryFull = "Toolbar|Edit" };
+            Assert.Equal(new[] { "Cut!" }, viewModel.ResoureImageCategoryInfo.Select(i => i.Name));
+            viewModel.Dispose();
         }
     }
 }

@@ -75,6 +75,7 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
                 }
             }
         }
+        private Bitmap localBitmap;
         private void SetImageFile(bool blStatus)
         {
             if (blStatus)
@@ -88,13 +89,20 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
                     }
                     if (File.Exists(LocalFile))
                     {
+                        Bitmap oldLocal = localBitmap;
+                        localBitmap = null;
                         try
                         {
-                            ImageFile = new Bitmap(LocalFile);
+                            localBitmap = new Bitmap(LocalFile);
+                            ImageFile = localBitmap;
                         }
                         catch (Exception)
                         {
                             ImageFile = null;
+                        }
+                        if (oldLocal != null)
+                        {
+                            oldLocal.Dispose();
                         }
 
                     }
@@ -241,7 +249,8 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
 
                 ResoureImageCategoryInfo = ResoureImageInfo.Where(item =>
                             {
-                                if(item.Category != null ? item.Category.IndexOf(SelectedResourcesCategory.CategoryFull) == 0 :false)
+                                string full = SelectedResourcesCategory.CategoryFull;
+                                if(item.Category != null ? item.Category.StartsWith(full, StringComparison.Ordinal) && (full.Length == 0 || item.Category.Length == full.Length || full.EndsWith("|") || item.Category[full.Length] == '|') :false)
                                 {
                                     return true;
                                 }
@@ -402,6 +411,11 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
             if (IsInitResource)
             {
                 resoureHelper.Dispose();
+            }
+            if (localBitmap != null)
+            {
+                localBitmap.Dispose();
+                localBitmap = null;
             }
         }
 
