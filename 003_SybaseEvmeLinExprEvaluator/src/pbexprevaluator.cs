@@ -24,6 +24,7 @@ namespace Sybase.EvmeLin.ExprEvaluator
 		public bool Parse(string e)
 		{
 			try{
+				_assignStmt		= null;
 				string	input	= "result="+e;
 
 				System.IO.StringReader reader	= new System.IO.StringReader(input);
@@ -122,7 +123,7 @@ namespace Sybase.EvmeLin.ExprEvaluator
 			set
 			{
 				_left				= value;
-				Parent				= this;
+				if(value!=null) value.Parent	= this;
 			}
 			get
 			{
@@ -134,7 +135,7 @@ namespace Sybase.EvmeLin.ExprEvaluator
 			set
 			{
 				_right				= value;
-				Parent				= this;
+				if(value!=null) value.Parent	= this;
 			}
 			get
 			{

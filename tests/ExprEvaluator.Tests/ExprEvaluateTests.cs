@@ -125,6 +125,17 @@ namespace Sybase.EvmeLin.ExprEvaluator.Tests
         }
 
         [Fact]
+        public void AFailedParseLeavesNoEarlierExpression()
+        {
+            ExprEvaluate evaluator = new ExprEvaluate();
+            evaluator.SetCallBack(Answer);
+            Assert.True(evaluator.Parse("x"));
+            Assert.False(evaluator.Parse("1 +"));
+            Assert.False(evaluator.IsVariable());
+            Assert.Null(evaluator.Evaluate());
+        }
+
+        [Fact]
         public void NegatingAnUnsignedLongGivesANegativeNumber()
         {
             Assert.Equal(-5L, Convert.ToInt64(Evaluate("-u")));
