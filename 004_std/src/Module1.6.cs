@@ -820,7 +820,7 @@ internal unsafe partial class Module1
 			do
 			{
 				wzp(s, num, *(uint*)ptr, new_sub_str, 0u, uint.MaxValue);
-				num = syn(s, old_sub_str, 0u);
+				num = syn(s, old_sub_str, num + *(uint*)((nint)new_sub_str + 16));
 			}
 			while (num != uint.MaxValue);
 		}
