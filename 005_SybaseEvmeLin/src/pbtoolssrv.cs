@@ -216,23 +216,27 @@ namespace pbtoolssrv
             if (ToolManagementObject.Count > 0)
             {
                 WindowGeneric.CloseType = 1;
-                Task.Factory.StartNew(() => { CloseAllWPFTools(); });
+                Task.Factory.StartNew(() => { CloseAllWPFTools(); WindowGeneric.CloseType = 0; });
                 bReturn = true;
-                WindowGeneric.CloseType = 0;
             }
             return bReturn;
         }
         public static void CloseAllWPFTools()
         {
-            foreach (var iFlag in ToolManagementObject.Keys.ToArray())
+            int[] arrFlags = (int[])System.Windows.Application.Current.Dispatcher.Invoke(new Func<int[]>(() => ToolManagementObject.Keys.ToArray()));
+            foreach (var iFlag in arrFlags)
             {
-                IView objView = ToolManagementObject[iFlag];
                 System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => 
                 {
-                    objView.Close();
+                    IView objView;
+                    if (ToolManagementObject.TryGetValue(iFlag, out objView))
+                    {
+                        objView.Close();
+                    }
                 }));
             }
-            if (ToolManagementObject.Count == 0)
+            bool bEmpty = (bool)System.Windows.Application.Current.Dispatcher.Invoke(new Func<bool>(() => ToolManagementObject.Count == 0));
+            if (bEmpty)
             {
                 ToolWindows.PostMessage();
             }
