@@ -3,11 +3,15 @@ using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 using System.Drawing;
+using System.Runtime.InteropServices;
 
 namespace Sybase.EvmeLin.WPF.Controls.Design
 {
     public class CursorConverter : IValueConverter
     {
+        [DllImport("user32.dll")]
+        private static extern bool DestroyCursor(IntPtr hCursor);
+
         #region IValueConverter Members
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -33,8 +37,12 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                 IntPtr p = new IntPtr(0);
                 if (!p.Equals(intPtr))
                 {
-                    System.Drawing.Icon pitIcon = System.Drawing.Icon.FromHandle(intPtr);
-                    bmp = new System.Drawing.Bitmap(pitIcon.ToBitmap());
+                    using (System.Drawing.Icon pitIcon = System.Drawing.Icon.FromHandle(intPtr))
+                    using (System.Drawing.Bitmap iconBmp = pitIcon.ToBitmap())
+                    {
+                        bmp = new System.Drawing.Bitmap(iconBmp);
+                    }
+                    DestroyCursor(intPtr);
                 }
             }
             else
