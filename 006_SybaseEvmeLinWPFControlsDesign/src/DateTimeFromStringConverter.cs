@@ -36,6 +36,8 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
 
                     if (time.HasValue)
                         retdt = retdt.Add(time.GetValueOrDefault().TimeOfDay);
+                    else
+                        retdt = retdt.Add(dtNew.TimeOfDay);
 
                     return retdt;
                 }
@@ -47,6 +49,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                         System.Windows.MessageBox.Show(Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.DateFormatErrorMsg, Sybase.EvmeLin.WPF.Controls.Design.Properties.Resources.DateFormatErrorTitle);
                         EditorResources.Instance.bShowingError = false;
                     }
+                    return Binding.DoNothing;
                 }
             }
             return DateTime.Now;
