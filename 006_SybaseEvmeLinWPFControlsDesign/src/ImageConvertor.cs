@@ -30,12 +30,13 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
             if (value != null)
             {
                 string strImage = value.ToString();
-                Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
+                Dispatcher.CurrentDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send,
                                                            new System.Threading.SendOrPostCallback(
                                                                 delegate(object state)
                                                             {
                                                                 if (strImage.LastIndexOf('!') <= 0)
                                                                 {
+                                                                    pbDesignerTarget.CreateClient();
                                                                     IPBDesignerTarget objTarget = new pbDesignerTarget();
                                                                     objTarget.StartServerSignal.Set();
                                                                     objTarget.ServerDoneSignal.WaitOne();
