@@ -135,7 +135,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
             else
                 return;
 
-            int ind = 0;
+            int ind = -1;
             try
             {
                 ind = int.Parse(content);
