@@ -391,12 +391,12 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
             {            
                 newValue += picture + ",";
             }
-            return newValue.TrimEnd(',');
+            return newValue.Length > 0 ? newValue.Substring(0, newValue.Length - 1) : newValue;
         }
         private ArrayList stringToArrayList(string value)
         {
             ArrayList arrayList = new ArrayList();
-            if (value.ToString().Trim() == "")
+            if (value.ToString().Trim() == "" && _listBox.Items.Count == 0)
             {
                 return arrayList;
             }
