@@ -61,7 +61,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
 
                 try
                 {
-                    retVal = (short)int.Parse(val);
+                    retVal = short.Parse(val);
                 }
                 catch (Exception) { }
                 return retVal;
