@@ -30,7 +30,7 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                 //parse back to date
                 try
                 {
-                    dtInfo = DateTime.Parse(value.ToString());
+                    dtInfo = DateTime.Parse(value.ToString(), culture);
                 }
                 catch (Exception)
                 {
