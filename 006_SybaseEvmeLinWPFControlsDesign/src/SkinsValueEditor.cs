@@ -29,31 +29,32 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
 		/// <param name="commandSource">The command source.</param>
 		public override void ShowDialog(MDPE.PropertyValue propertyValue, System.Windows.IInputElement commandSource)
 		{
-			PD.OpenFileDialog openFileDialog = new PD.OpenFileDialog();
-
-			openFileDialog.Title = P.Resources.SkinsTitle;
-			openFileDialog.Multiselect = false;
-			openFileDialog.Filter = (string)P.Resources.SkinsFilter;
-			openFileDialog.FilterIndex = 1;
-			openFileDialog.RestoreDirectory = true;
-
-			//open the file dialog in the targeted project's dir
-			//initialize server
-			pbDesignerTarget.CreateClient();
-
-			//get designtime directory of the target
-			IPBDesignerTarget server = new pbDesignerTarget();
-			EventWaitHandle startServerSignal = ((IPBDesignerServer)server).StartServerSignal;
-			EventWaitHandle doneSignal = ((IPBDesignerServer)server).ServerDoneSignal;
-
-			//the initial dir will be Target's label directory
-			startServerSignal.Set();
-			doneSignal.WaitOne();
-			openFileDialog.InitialDirectory = server.GetTargetDirectory();
-
-			if (openFileDialog.ShowDialog() == PD.DialogResult.OK )
+			using (PD.OpenFileDialog openFileDialog = new PD.OpenFileDialog())
 			{
-				propertyValue.StringValue = openFileDialog.FileName;
+				openFileDialog.Title = P.Resources.SkinsTitle;
+				openFileDialog.Multiselect = false;
+				openFileDialog.Filter = (string)P.Resources.SkinsFilter;
+				openFileDialog.FilterIndex = 1;
+				openFileDialog.RestoreDirectory = true;
+
+				//open the file dialog in the targeted project's dir
+				//initialize server
+				pbDesignerTarget.CreateClient();
+
+				//get designtime directory of the target
+				IPBDesignerTarget server = new pbDesignerTarget();
+				EventWaitHandle startServerSignal = ((IPBDesignerServer)server).StartServerSignal;
+				EventWaitHandle doneSignal = ((IPBDesignerServer)server).ServerDoneSignal;
+
+				//the initial dir will be Target's label directory
+				startServerSignal.Set();
+				doneSignal.WaitOne();
+				openFileDialog.InitialDirectory = server.GetTargetDirectory();
+
+				if (openFileDialog.ShowDialog() == PD.DialogResult.OK )
+				{
+					propertyValue.StringValue = openFileDialog.FileName;
+				}
 			}
 		}
 	}
