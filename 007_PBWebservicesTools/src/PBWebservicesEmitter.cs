@@ -33,7 +33,7 @@ namespace PBWebservicesTools
             active = ParseCommandLine(args, out respFile,
                 out appName, out refs, out includeAncestor,
                 out ignoreUnsupportedTypes, out ns, out tns, out NVOs);
-            if ((active < 5) && (null == respFile))
+            if ((active < 0) || ((active < 5) && (null == respFile)))
             {
                 CommonUtil.Logger.WriteLine("Error(s) in command line");
                 return 1;
@@ -104,12 +104,15 @@ namespace PBWebservicesTools
             
             if (!CommonUtil.HasError)
             {
+                int warnCode = active;
                 active = ExportedNVO.EmitCSCode();
                 active = ExportedNVO.EmitAsmxCode();
                 active = ExportedNVO.Compile();
                 if (0 == active)
                 {
                     active = EmitDiscoCode();
+                    if (0 == active)
+                        active = warnCode;
                 }
                 else
                     active = 6;
@@ -317,11 +320,18 @@ namespace PBWebservicesTools
             discoProc.StartInfo.RedirectStandardError = true;
             try
             {
+                System.Text.StringBuilder stdBuf = new System.Text.StringBuilder();
+                discoProc.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
+                {
+                    if (e.Data != null)
+                        stdBuf.AppendLine(e.Data);
+                };
                 discoProc.Start();
+                discoProc.BeginOutputReadLine();
                 string err = discoProc.StandardError.ReadToEnd();
-                string std = discoProc.StandardOutput.ReadToEnd();
                 CommonUtil.Logger.WriteLine(err);
                 discoProc.WaitForExit();
+                string std = stdBuf.ToString();
                 if (0 != discoProc.ExitCode)
                 {
                     if (err == "")
@@ -335,6 +345,10 @@ namespace PBWebservicesTools
                 CommonUtil.Logger.WriteLine("Can not find disco.exe file," +
                     "creating .wsdl file failed");
                 return -1;
+            }
+            finally
+            {
+                discoProc.Dispose();
             }
         }
  

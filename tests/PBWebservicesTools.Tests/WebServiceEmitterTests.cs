@@ -118,9 +118,16 @@ namespace PBWebservicesTools.Tests
         }
 
         [Fact]
+        public void ResponseFileWithABadOptionIsRefused()
+        {
+            Assert.Equal(1, Run("/resp:" + Path.Combine(MachineSetup.Bin, "wssample.resp.xml"), "/resp:again.xml"));
+            Assert.False(File.Exists(Out("wssample.asmx.cs")));
+        }
+
+        [Fact]
         public void IgnoredUnsupportedTypesLeaveAnUnboundAnyReturnOut()
         {
-            Assert.Equal(0, Run("/app:wssample", SampleRef, "/nvo:n_service,n_legacy", "/ns:WsSample", "/tns:urn:x", "/ignoreunsupportedtypes"));
+            Assert.Equal(100, Run("/app:wssample", SampleRef, "/nvo:n_service,n_legacy", "/ns:WsSample", "/tns:urn:x", "/ignoreunsupportedtypes"));
 
             string code = File.ReadAllText(Out("wssample.asmx.cs"));
             Assert.DoesNotContain("of_names", code);
