@@ -43,6 +43,7 @@ namespace PBWebservicesTools.ResponseFile {
 		public MethodSetting[] MethodSettings;
 
 		public MethodSetting FindMatched(ExportedMethod mthd) {
+			if (MethodSettings == null) return null;
 			foreach(MethodSetting s in MethodSettings) {
 				if (s.Matched(mthd)) {
 					return s;
