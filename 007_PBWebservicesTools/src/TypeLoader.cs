@@ -86,7 +86,15 @@ namespace PBWebservicesTools
 				string lib = i_lib.Trim();
 				if(lib == "")
 					continue;
-				Assembly a = Assembly.UnsafeLoadFrom(lib);
+				Assembly a = null;
+				try
+				{
+					a = Assembly.UnsafeLoadFrom(lib);
+				}
+				catch(Exception)
+				{
+					a = null;
+				}
 				if(a == null)
 				{
 					hasFailure = true;

@@ -138,6 +138,7 @@ namespace PBWebservicesTools.Tests
         [Theory]
         [InlineData(1, "/app:wssample /unknown:x")]
         [InlineData(1, "/app:wssample " + SampleRef)]
+        [InlineData(2, "/app:wssample /ref:../Debug/Missing.dll /nvo:n_service /ns:WsSample /tns:urn:x")]
         [InlineData(3, "/app:wssample " + SampleRef + " /nvo:n_missing /ns:WsSample /tns:urn:x")]
         [InlineData(4, "/app:wssample " + SampleRef + " /nvo:n_legacy /ns:WsSample /tns:urn:x")]
         public void ErrorsStopBeforeAnythingIsGenerated(int exitCode, string args)
