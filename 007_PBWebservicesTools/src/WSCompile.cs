@@ -16,6 +16,7 @@ namespace PBWebservicesTools{
                 return false;
             }
             Object o = rkeyThisMachine.GetValue("InstallRoot");
+            rkeyThisMachine.Close();
 
 			if (o is string) {
 				String dotnetInstallRoot = (String)o;
@@ -79,16 +80,21 @@ namespace PBWebservicesTools{
 				return -1;
 			}
 			
-			Process myProcess = new Process();
+			using (Process myProcess = new Process()) {
 			myProcess.StartInfo.FileName = cscExePath;
 			myProcess.StartInfo.Arguments = cscArgs;
 			myProcess.StartInfo.UseShellExecute = false;
 			myProcess.StartInfo.RedirectStandardOutput = true;
 			myProcess.StartInfo.RedirectStandardError = true;
 			myProcess.Start();
-			//read the error stream first to avoid deadlock
+			//read the output stream on a separate thread to avoid deadlock
+			String standardOutput = null; //error from later cscs
+			System.Threading.Thread outputReader = new System.Threading.Thread(delegate() {
+				standardOutput = myProcess.StandardOutput.ReadToEnd();
+			});
+			outputReader.Start();
 			String standardError = myProcess.StandardError.ReadToEnd(); //error
-			String standardOutput = myProcess.StandardOutput.ReadToEnd(); //error from later cscs
+			outputReader.Join();
 			CommonUtil.Logger.WriteLine(standardError);
 
 			myProcess.WaitForExit();
@@ -97,6 +103,7 @@ namespace PBWebservicesTools{
 					CommonUtil.Logger.WriteLine(standardOutput);
 				}	
 				return -1;
+			}
 			}
 
 			return 0;
