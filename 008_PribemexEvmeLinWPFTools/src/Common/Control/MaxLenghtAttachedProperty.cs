@@ -10,12 +10,12 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
           DependencyProperty.RegisterAttached("MaxLenght", typeof(int), typeof(MaxLenghtAttachedProperty),
             new PropertyMetadata(OnMaxLenghtChanged));
 
-        public static int GetMyProperty(DependencyObject obj)
+        public static int GetMaxLenght(DependencyObject obj)
         {
             return (int)obj.GetValue(MaxLenghtProperty);
         }
 
-        public static void SetMyProperty(DependencyObject obj, int value)
+        public static void SetMaxLenght(DependencyObject obj, int value)
         {
             obj.SetValue(MaxLenghtProperty, value);
         }
