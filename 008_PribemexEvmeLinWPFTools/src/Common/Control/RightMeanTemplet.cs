@@ -192,9 +192,11 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
             {
                 return;
             }
-            var resourceStream = assembly.GetManifestResourceStream(resourceName);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(resourceStream);
+            using (var resourceStream = assembly.GetManifestResourceStream(resourceName))
+            {
+                xmlDoc.Load(resourceStream);
+            }
             // Each Templets/Templet element is one snippet; its last child node, which must exist,
             // is written out indented by two spaces as the text to insert.
             var xmlList = xmlDoc.SelectNodes("Templets/Templet");
