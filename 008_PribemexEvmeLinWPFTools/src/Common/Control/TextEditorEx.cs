@@ -21,6 +21,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
 
         public TextEditorEx()
         {
+            SetCurrentValue(SettingProperty, new TextEditorSetting());
             RemoveBindings();
             RegistChangedEvent();
         }
