@@ -1,7 +1,10 @@
 // The XML parsing that the editor's completion rests on, with the shipped ribbon schema: which
 // elements enclose a caret, which part of a tag it is in, and what the schema offers there.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
+using System.Xml.Schema;
 using Pribemex.EvmeLin.WPFTools.Common.Control;
 using Xunit;
 
@@ -119,5 +122,22 @@ public class XmlCompletionTests
 
         Assert.Equal("Button", XmlHelper.GetElementAtCursor(xml, xml.IndexOf('/')));
         Assert.Null(XmlHelper.GetElementAtCursor(xml, xml.LastIndexOf("Panel")));
+    }
+
+    [Fact]
+    public void TypeThatHoldsItself_IsAnalysedOneLevelDeep()
+    {
+        var set = new XmlSchemaSet { XmlResolver = null };
+        set.Add(null, XmlReader.Create(new StringReader(
+            "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'>" +
+            "<xs:complexType name='Item'><xs:choice minOccurs='0' maxOccurs='unbounded'>" +
+            "<xs:element name='Item' type='Item'/></xs:choice></xs:complexType>" +
+            "<xs:element name='Root'><xs:complexType><xs:sequence><xs:element name='Item' type='Item'/></xs:sequence></xs:complexType></xs:element>" +
+            "</xs:schema>")));
+        set.Compile();
+
+        var keys = XsdParser.AnalyseSchema(set).Select(item => item.XPathLikeKey);
+
+        Assert.Equal(new[] { "//Root/Item/Item", "//Root/Item", "//Root" }, keys);
     }
 }

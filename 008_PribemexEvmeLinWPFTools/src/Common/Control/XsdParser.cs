@@ -18,6 +18,11 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
     public class XsdParser
     {
         /// <summary>
+        /// Elements on the current descent path of this thread.
+        /// </summary>
+        [ThreadStatic]
+        private static HashSet<XmlSchemaElement> ancestors;
+        /// <summary>
         /// 根据schema解析出来以路径命名的列表
         /// </summary>
         /// <param name="set"></param>
@@ -117,41 +122,64 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 var eg = content.ContentTypeParticle as XmlSchemaGroupBase;
                 if (eg != null)
                 {
-                    foreach (var item in eg.Items)
+                    if (ancestors == null)
                     {
-                        XmlSchemaElement itemElem = item as XmlSchemaElement;
-                        if (itemElem != null)
+                        ancestors = new HashSet<XmlSchemaElement>();
+                    }
+                    bool added = ancestors.Add(element);
+                    try
+                    {
+                        foreach (var item in eg.Items)
                         {
-                            if (itemElem.Name == "zuixuanminzufeng")//代码中的模板名称不可取
+                            XmlSchemaElement itemElem = item as XmlSchemaElement;
+                            if (itemElem != null)
                             {
-                                // Skipping here also leaves the element's whole subtree out of the
-                                // flat list.
-                                continue;
-                            }
-                            // The child's prefix is this key plus '/', so a Tab under //Ribbon
-                            // gets //Ribbon/Tab.
-                            var nestedResult = RecursiveElementAnalyser(result.XPathLikeKey + "/", itemElem, flatList);
-                            result.Elements.Add(nestedResult);
-                        }
-                        else
-                        {
-                            XmlSchemaChoice itemChoice = item as XmlSchemaChoice;//xsd匹配多个元素
-                            if (itemChoice != null)
-                            {
-                                foreach (var value in itemChoice.Items)
+                                if (itemElem.Name == "zuixuanminzufeng")//代码中的模板名称不可取
                                 {
-                                    var itemElement = value as XmlSchemaElement;
-                                    if (itemElement != null)
+                                    // Skipping here also leaves the element's whole subtree out of the
+                                    // flat list.
+                                    continue;
+                                }
+                                if (ancestors.Contains(itemElem))
+                                {
+                                    continue;
+                                }
+                                // The child's prefix is this key plus '/', so a Tab under //Ribbon
+                                // gets //Ribbon/Tab.
+                                var nestedResult = RecursiveElementAnalyser(result.XPathLikeKey + "/", itemElem, flatList);
+                                result.Elements.Add(nestedResult);
+                            }
+                            else
+                            {
+                                XmlSchemaChoice itemChoice = item as XmlSchemaChoice;//xsd匹配多个元素
+                                if (itemChoice != null)
+                                {
+                                    foreach (var value in itemChoice.Items)
                                     {
-                                        if (itemElement.Name == "zuixuanminzufeng")//代码中的模板名称不可取
+                                        var itemElement = value as XmlSchemaElement;
+                                        if (itemElement != null)
                                         {
-                                            continue;
+                                            if (itemElement.Name == "zuixuanminzufeng")//代码中的模板名称不可取
+                                            {
+                                                continue;
+                                            }
+                                            if (ancestors.Contains(itemElement))
+                                            {
+                                                continue;
+                                            }
+                                            var nestedResult = RecursiveElementAnalyser(result.XPathLikeKey + "/", itemElement, flatList);
+                                            result.Elements.Add(nestedResult);
                                         }
-                                        var nestedResult = RecursiveElementAnalyser(result.XPathLikeKey + "/", itemElement, flatList);
-                                        result.Elements.Add(nestedResult);
                                     }
                                 }
                             }
+                        }
+                    }
+                    finally
+                    {
+                        if (added)
+                        {
+                            ancestors.Remove(element);
                         }
                     }
                 }
