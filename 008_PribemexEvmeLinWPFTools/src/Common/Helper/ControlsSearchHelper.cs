@@ -54,7 +54,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Helper
                 {
                     childList.Add((T)child);
                 }
-                childList.AddRange(GetChildObjects<T>(child, ""));
+                childList.AddRange(GetChildObjects<T>(child, name));
             }
             return childList;
         }
