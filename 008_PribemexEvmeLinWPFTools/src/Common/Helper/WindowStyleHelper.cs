@@ -36,7 +36,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Helper
             var handle = new WindowInteropHelper(window).Handle;
             uint curStyle = User32Dll.GetWindowLong(handle, GWL.STYLE);
             // Clears the bits in this mask from the standard style and keeps all other bits.
-            curStyle &= ~0x00030000u;
+            curStyle &= ~0x00070000u;
             User32Dll.SetWindowLong(handle, GWL.STYLE, curStyle);
         }
         /// <summary>
