@@ -23,7 +23,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common
             switch (encoding)
             {
                 case EncodingType.EncodingANSI:
-                    return Encoding.ASCII;
+                    return Encoding.Default;
                 case EncodingType.EncodingUTF16LE:
                     return Encoding.Unicode;
                 case EncodingType.EncodingUTF8:
@@ -258,20 +258,24 @@ namespace Pribemex.EvmeLin.WPFTools.Common
                     int ParenthWnd = GetParent(hdlg);
                     GetWindowRect(ParenthWnd, ref rct);
 
-                    int myHeight, myWidth, myMax;
+                    int myHeight, myWidth, myLeft, myTop, myMax;
                     if (m_ActiveScreen.WindowState == WindowState.Maximized)
                     {
                         myHeight = (int)SystemParameters.WorkArea.Height;
                         myWidth = (int)SystemParameters.WorkArea.Width;
+                        myLeft = (int)SystemParameters.WorkArea.Left;
+                        myTop = (int)SystemParameters.WorkArea.Top;
                     }
                     else
                     {
                         myHeight = (int)m_ActiveScreen.Height;
                         myWidth = (int)m_ActiveScreen.Width;
+                        myLeft = (int)m_ActiveScreen.Left;
+                        myTop = (int)m_ActiveScreen.Top;
                     }
 
-                    int X = rct.Left + (myWidth - (rct.Right - rct.Left)) / 2;
-                    int Y = rct.Top + (myHeight - (rct.Bottom - rct.Top + 35)) / 2;
+                    int X = myLeft + (myWidth - (rct.Right - rct.Left)) / 2;
+                    int Y = myTop + (myHeight - (rct.Bottom - rct.Top + 35)) / 2;
 
                     SetWindowPos(ParenthWnd, 0, X, Y, rct.Right - rct.Left, rct.Bottom - rct.Top + 35, SWP_NOZORDER);
 
@@ -282,6 +286,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common
                     int combo_cb = GetDlgItem(ParenthWnd, 0x47C);
                     IntPtr sharedMemory = System.Runtime.InteropServices.Marshal.AllocHGlobal(0);
                     SendMessage(combo_cb, CB_SETITEMDATA, (int)sharedMemory, 1);
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedMemory);
 
                     int button_ok = GetDlgItem(ParenthWnd, 0x441);
                     RECT rct_button_ok = new RECT();
@@ -454,6 +459,10 @@ namespace Pribemex.EvmeLin.WPFTools.Common
                 MessageBoxResult a = MessageBox.Show(win, Ex.Message, ofn.lpstrTitle,
                     MessageBoxButton.OK, MessageBoxImage.Error);
                 return false;
+            }
+            finally
+            {
+                Environment.CurrentDirectory = _currentDirectory;
             }
             WindowGeneric.InitialDirectory = Path.GetDirectoryName(m_FileName);
             return true;
