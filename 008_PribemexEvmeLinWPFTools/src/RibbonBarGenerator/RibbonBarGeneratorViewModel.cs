@@ -184,7 +184,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
             string interval="100";
             IniFileHelper.GetPBIniHelper().ReadStringValue(_section, "DynamicInterval", ref interval);
             uint newInterval=100;
-            uint.TryParse(interval,out newInterval);
+            if(!uint.TryParse(interval,out newInterval)) newInterval=100;
             this.DynamicInterval = newInterval;
             //History
             string history="";
@@ -504,7 +504,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
                     if(!string.IsNullOrEmpty(this.XmlCurrentDirectory))
                     {
                         this.DirectoryTitle = "(" + RibbonBarLang.CurrentImageTitle+this.XmlCurrentDirectory + ")";
-                        this.CurrentDirectory = System.Environment.CurrentDirectory;
+                        if(string.IsNullOrEmpty(_currentDirectory)) this.CurrentDirectory = System.Environment.CurrentDirectory;
                         System.Environment.CurrentDirectory = this.XmlCurrentDirectory;
                     }else
                     {
