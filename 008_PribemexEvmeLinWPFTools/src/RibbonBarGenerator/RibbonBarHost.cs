@@ -245,6 +245,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
 	    protected override void DestroyWindowCore(HandleRef hwnd)
 	    {
 			RibbonBarAPI.ReleaseRibbonBar(this._hRibbonBar);
+			this._hRibbonBar = IntPtr.Zero;
 	    	User32Dll.DestroyWindow(hwnd.Handle);
 	    }
 	    /// <summary>
