@@ -37,6 +37,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
          {
             addUOMenuAction.Visible = false;
          }
+         else
+         {
+            addUOMenuAction.Visible = true;
+         }
       }
 
       private void AddUO_Execute(object sender, MenuActionEventArgs e)
@@ -123,7 +127,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                return;
             
             // Must be a custom visual user object
-            if (null != type && !type.Equals("UserObject", StringComparison.OrdinalIgnoreCase))
+            if (!"UserObject".Equals(type, StringComparison.OrdinalIgnoreCase))
             {
                service.ClearUserObject();
                
@@ -137,7 +141,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                   return;
             }
 
-         } while (!type.Equals("UserObject", StringComparison.OrdinalIgnoreCase));
+         } while (!"UserObject".Equals(type, StringComparison.OrdinalIgnoreCase));
 
          ModelItem newTabPage = null;
          using (ModelEditingScope editingScope = tabControl.BeginEdit("Add User Object"))
