@@ -58,7 +58,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 ModelItem parent = item.Parent;
                 while (parent != null && parent != currentSceope)
                 {
-                    if (isTabPageChild = (typeof(Tab) == parent.ItemType))
+                    if (isTabPageChild = (typeof(Tab) == parent.ItemType || typeof(UserObject) == parent.ItemType))
                         break;
 
                     parent = parent.Parent;
