@@ -231,7 +231,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 
                     foreach (ModelItem selected in selection.SelectedObjects)
                     {
-                        if (null == selected.Name) { continue; }
+                        if (String.IsNullOrEmpty(selected.Name)) { continue; }
 
                         selectChild child;
 
@@ -573,7 +573,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 if (0 == intMargin.Left)
                 {
                     double itemW = (double)item.Properties["Width"].ComputedValue;
-                    intMargin.Left = parentWidth - (intMargin.Right + itemW);
+                    if (!double.IsNaN(itemW))
+                    {
+                        intMargin.Left = parentWidth - (intMargin.Right + itemW);
+                    }
                 }
             }
 
@@ -591,7 +594,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                         if (0 == intMargin.Top)
                         {
                             double itemH = (double)item.Properties["Height"].ComputedValue;
-                            intMargin.Top = parentHeight - (intMargin.Bottom + itemH);
+                            if (!double.IsNaN(itemH))
+                            {
+                                intMargin.Top = parentHeight - (intMargin.Bottom + itemH);
+                            }
                         }
                     }
                 }
