@@ -43,7 +43,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 }
                 temp = temp.Parent;
             }
-
+            InplaceMenuAction.Visible = true;
         }
 
         private void InplaceEdit_Execute(object sender, MenuActionEventArgs args)
