@@ -68,11 +68,17 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 
             ModelProperty prop = cp.Root.Properties.Find("Uid");
             if (null == prop)
+            {
+                CreationFeatureConnector.CopiedControlName = string.Empty;
                 return;
+            }
             object vobj = prop.Value.GetCurrentValue();
             string val = vobj as string;
             if (string.IsNullOrEmpty(val))
+            {
+                CreationFeatureConnector.CopiedControlName = string.Empty;
                 return;
+            }
             CreationFeatureConnector.CopiedFromDocCookie = uint.Parse(val);
 
             DesignerView dv = DesignerView.FromContext(e.Context);
