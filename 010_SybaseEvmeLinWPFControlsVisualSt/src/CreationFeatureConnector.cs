@@ -1002,7 +1002,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
         {
             while (null != mi && !mi.ItemType.Equals(typeof(Window)))
             {
-                if (mi.Parent.ItemType.Equals(typeof(UserObject)))
+                if (null != mi.Parent && mi.Parent.ItemType.Equals(typeof(UserObject)))
                 {
                     return true;
                 }
@@ -1142,6 +1142,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             {
                 if (item.Parent.Content.IsCollection)
                 {
+                    bIgnoreModelRemoved = true;
                     item.Parent.Content.Collection.Remove(item);
                 }
                 changeObjects.Complete();
