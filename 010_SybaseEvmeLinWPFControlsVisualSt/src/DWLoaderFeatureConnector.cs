@@ -108,6 +108,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
          EventWaitHandle serverDoneSignal;
          string[] dirs;
 
+         if (watchers != null)
+         {
+            return;
+         }
          pbDesignerTarget.CreateClient();
          target = new pbDesignerTarget();
 
@@ -277,7 +281,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                    property.Name == "DataObject")
                {
                   string value = property.ComputedValue as string;
-                  DWControl = (DWDataWindowControl)(property.Parent.View.PlatformObject);
+                  DWControl = (property.Parent.View != null) ? (DWDataWindowControl)(property.Parent.View.PlatformObject) : null;
                   if (DWControl != null)
                   {
                      LoadDataWindow(service, signal, DWControl, true, this);
@@ -295,7 +299,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                          (modelItem.Properties["DataObject"].ComputedValue as string) != null &&
                          !String.IsNullOrEmpty(modelItem.Properties["DataObject"].ComputedValue as string))
                      {
-                        DWControl = (DWDataWindowControl)(modelItem.View.PlatformObject);
+                        DWControl = (modelItem.View != null) ? (DWDataWindowControl)(modelItem.View.PlatformObject) : null;
                         if (DWControl != null)
                         {
                            LoadDataWindow(service, signal, DWControl, false, this);
