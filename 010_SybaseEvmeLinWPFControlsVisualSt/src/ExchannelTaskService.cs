@@ -106,15 +106,15 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 
         protected override void Deactivate()
         {
+            InplaceItem ipEdit = new InplaceItem();
+            base.Context.Items.SetValue(ipEdit);
+
             if (adornedControlModel != null)
             {
                 adornedControlModel.PropertyChanged -= OnEditedItemPropertyChanged;
                 adornedControlModel = null;
             }
             base.Context.Items.Unsubscribe<InplaceItem>(OnInplaceItemChanged);
-
-            InplaceItem ipEdit = new InplaceItem();
-            base.Context.Items.SetValue(ipEdit);
 
             base.Deactivate();
         }
@@ -145,6 +145,8 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             {
                 adornersPanel.Children.Add(EditGlyph);
                 EditGlyph.Text = GetCurrentText();
+                EditGlyph.KeyUp -= EditGlyph_KeyUp;
+                EditGlyph.LostFocus -= EditGlyph_LostFocus;
                 EditGlyph.KeyUp += EditGlyph_KeyUp;
                 EditGlyph.LostFocus += EditGlyph_LostFocus;
                 EditGlyph.SelectAll();
@@ -467,7 +469,11 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 return view;
 
             foreach( ViewItem subView in view.VisualChildren)
-                return FindTextBlock(textBlockType, subView);
+            {
+                ViewItem found = FindTextBlock(textBlockType, subView);
+                if (null != found)
+                    return found;
+            }
 
             return null;
         }
@@ -529,6 +535,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             if (adornedControlModel != null)
             {
                 adornersPanel.Children.Remove(EditGlyph);
+            }
+            if (base.Context.Items.GetValue<InplaceItem>().Enabled)
+            {
+                base.Context.Items.SetValue(new InplaceItem());
             }
         }
 
