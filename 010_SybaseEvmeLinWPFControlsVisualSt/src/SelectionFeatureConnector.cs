@@ -350,7 +350,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 								nPrevTabOrder = nTabOrder;
 								nextTabControl = tabControl;
 							}
-							else if (nTabOrder < nMinTabOrder)
+							else if ((nTabOrder > 0) && (nTabOrder < nMinTabOrder))
 							{
 								nMinTabOrder = nTabOrder;
 								minTabControl = tabControl;
@@ -864,11 +864,23 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 
 					ModelProperty uidProperty = item.Root.Properties.Find("Uid");
 
-					if (null == uidProperty) return;
+					if (null == uidProperty)
+					{
+						if (bResetShowList)
+							item.Properties["ShowList"].SetValue(true);
+						CreationFeatureConnector.CopiedControlName = string.Empty;
+						return;
+					}
 
 					object objectDocCookie = uidProperty.Value.GetCurrentValue();
 					string strDocCookie = objectDocCookie as string;
-					if (string.IsNullOrEmpty(strDocCookie)) return;
+					if (string.IsNullOrEmpty(strDocCookie))
+					{
+						if (bResetShowList)
+							item.Properties["ShowList"].SetValue(true);
+						CreationFeatureConnector.CopiedControlName = string.Empty;
+						return;
+					}
 
 					CreationFeatureConnector.CopiedFromDocCookie = uint.Parse(strDocCookie);
 
