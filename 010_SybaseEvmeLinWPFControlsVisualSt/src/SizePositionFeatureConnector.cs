@@ -1759,6 +1759,10 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                             item.Properties["Background"].SetValue(item1);
                         }
                     }
+                    else
+                    {
+                        bIgnoreSysColorChange = false;
+                    }
                 }
                 else if (strPropName.Equals("FillColor"))
                 {
@@ -1792,7 +1796,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 SolidColorBrush val = null;
 
                 ModelItem mItem = item.Properties[strPropName].Value;
-                if (mItem.ItemType == typeof(SolidColorBrush))
+                if (null != mItem && mItem.ItemType == typeof(SolidColorBrush))
                 {
                     val = (SolidColorBrush)mItem.GetCurrentValue();
                 }
