@@ -100,10 +100,14 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             }
             catch (Exception)
             {
+                foundChannelCollision = true;
             }
             try
             {
-                ChannelServices.RegisterChannel(serverChannel, false);
+                if (null != serverChannel)
+                {
+                    ChannelServices.RegisterChannel(serverChannel, false);
+                }
             }
             catch (RemotingException)
             {
@@ -141,8 +145,8 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
         {
             BackgroundWorker worker = sender as BackgroundWorker;
             EventWaitHandle signal = TabOrderActivator.ActivateSignal;
-            this.ToggleAdorner();
             signal.Reset();
+            this.ToggleAdorner();
             if (!e.Cancelled)
             {
                 worker.RunWorkerAsync();
