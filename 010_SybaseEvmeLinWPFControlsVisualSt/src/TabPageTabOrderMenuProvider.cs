@@ -40,6 +40,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                 return;
             }
 
+            tabOrderMenuAction.Visible = true;
             ModelItem selected = e.Selection.PrimarySelection;
             ModelProperty modelProperty = selected.Root.Properties.Find("Uid");
             if (null == modelProperty) { return; }
