@@ -35,7 +35,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                     if ((tabEditGlyph != null) && tabEditGlyph.IsFocused)
                     {
                         currentTabEditGlyph = tabEditGlyph;
-                        currentTabOrder = short.Parse(tabEditGlyph.Text);
+                        short.TryParse(tabEditGlyph.Text, out currentTabOrder);
                     }
                 }
                 TextBox targetTabEditGlyph = null;
@@ -47,7 +47,11 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                     TextBox tabEditGlyph = adorner.Children[0] as TextBox;
                     if ((tabEditGlyph != null) && (tabEditGlyph != currentTabEditGlyph))
                     {
-                        short tabOrder = short.Parse(tabEditGlyph.Text);
+                        short tabOrder;
+                        if (!short.TryParse(tabEditGlyph.Text, out tabOrder))
+                        {
+                            continue;
+                        }
                         if ((tabOrder > currentTabOrder) && (tabOrder < targetTabOrder))
                         {
                             targetTabOrder = tabOrder;
@@ -86,19 +90,23 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
                     if ((tabEditGlyph != null) && tabEditGlyph.IsFocused)
                     {
                         currentTabEditGlyph = tabEditGlyph;
-                        currentTabOrder = short.Parse(tabEditGlyph.Text);
+                        short.TryParse(tabEditGlyph.Text, out currentTabOrder);
                     }
                 }
                 TextBox targetTabEditGlyph = null;
-                short targetTabOrder = 0;
+                short targetTabOrder = short.MinValue;
                 TextBox previousTabEditGlyph = null;
-                short previousTabOrder = 0;
+                short previousTabOrder = short.MinValue;
                 foreach (AdornerPanel adorner in adorners)
                 {
                     TextBox tabEditGlyph = adorner.Children[0] as TextBox;
                     if ((tabEditGlyph != null) && (tabEditGlyph != currentTabEditGlyph))
                     {
-                        short tabOrder = short.Parse(tabEditGlyph.Text);
+                        short tabOrder;
+                        if (!short.TryParse(tabEditGlyph.Text, out tabOrder))
+                        {
+                            continue;
+                        }
                         if ((tabOrder < currentTabOrder) && (tabOrder > targetTabOrder))
                         {
                             targetTabOrder = tabOrder;
