@@ -143,6 +143,7 @@ namespace PBIntelligentUpdater
                     {
                         strRet = objTemp.ToString();
                     }
+                    registryKey.Close();
                 }
             }
             catch (Exception ex)
@@ -1092,7 +1093,7 @@ namespace PBIntelligentUpdater
                 {
                     String strPrerequisiteFolder = PublishVariable.c_strBootStrapperPackageFolder
                                                                 + _publishProperty.Prerequisites[i].FolderName;
-                    if (strPrerequisiteFolder == "")
+                    if (_publishProperty.Prerequisites[i].FolderName == "")
                         continue;
                     String strOnlyFolderName = strPrerequisiteFolder.Substring(strPrerequisiteFolder.LastIndexOf("\\") + 1,
                                                                     strPrerequisiteFolder.Length - strPrerequisiteFolder.LastIndexOf("\\") - 1);
@@ -1338,6 +1339,7 @@ namespace PBIntelligentUpdater
                 }
                 catch{
                     PublishLogger.LogError(ResourceMessage.ID_ERROR_SAVEFILE + strXmlFileName + "!");
+                    throw;
                 }
             }
         }
@@ -1386,7 +1388,7 @@ namespace PBIntelligentUpdater
                 if (xmlRootTmpNode.ChildNodes[i].Name.Equals("assemblyIdentity", StringComparison.CurrentCultureIgnoreCase))
                 {
                     xmlNodeTmp = xmlRootTmpNode.ChildNodes[i];
-                    for (int iTag = 0; iTag < xmlNodeTmp.Attributes.Count - 1; iTag++)
+                    for (int iTag = 0; iTag < xmlNodeTmp.Attributes.Count; iTag++)
                     {
                         if (xmlNodeTmp.Attributes[iTag].Name.Equals("name", StringComparison.CurrentCultureIgnoreCase))
                         {
@@ -1397,7 +1399,7 @@ namespace PBIntelligentUpdater
                 else if (xmlRootTmpNode.ChildNodes[i].Name.Equals("description"))
                 {
                     xmlNodeTmp = xmlRootTmpNode.ChildNodes[i];
-                    for (int iTag = 0; iTag < xmlNodeTmp.Attributes.Count - 1; iTag++)
+                    for (int iTag = 0; iTag < xmlNodeTmp.Attributes.Count; iTag++)
                     {
                         if (xmlNodeTmp.Attributes[iTag].Name == "asmv2:publisher")
                         {
@@ -1485,7 +1487,7 @@ namespace PBIntelligentUpdater
             catch
             {
                 PublishLogger.LogError(ResourceMessage.ID_ERROR_SAVEFILE + strXmlFileName + "!");
-                return;
+                throw;
             }
             String strContent = FileHelper.FileReadAllText(strXmlFileName);
             String strContentTemp1 = strContent.Replace("xmlns=\"\"", "");
