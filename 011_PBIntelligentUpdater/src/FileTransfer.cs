@@ -737,7 +737,7 @@ namespace PBIntelligentUpdater
 					sw.WriteLine("\tDo " );
 					sw.WriteLine("\t\tcount =count + 1 " );
 					sw.WriteLine("\t\twscript.Sleep 500 " );
-					sw.WriteLine("\tLoop Until (fso.FileExists(filespec) or count>3) " );
+					sw.WriteLine("\tLoop Until (service.ExecQuery(\"Select * from Win32_Process Where ProcessId=\" & intProcessId).Count = 0 or fso.FileExists(filespec)) " );
 					sw.WriteLine("end if");
 
 
