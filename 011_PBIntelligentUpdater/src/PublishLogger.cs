@@ -55,7 +55,7 @@ namespace PBIntelligentUpdater
                 {
                     fs = File.Open(PublishVariable.v_strErrorFile, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs);
-                    sw.WriteLine(s, PublishVariable.v_strErrorFile);
+                    sw.WriteLine(s);
                     sw.Flush();
                 }
                 finally
@@ -132,6 +132,7 @@ namespace PBIntelligentUpdater
             }
             catch (Exception)
             {
+                bPBTraceEnabled = false;
                 return false;
             }
             return true;

@@ -75,8 +75,20 @@ namespace PBIntelligentUpdater.Tests
             }
         }
 
+        [Fact]
+        public void PublishesWhenTheTraceLogCannotBeOpened()
+        {
+            using (Publisher publisher = new Publisher())
+            {
+                Directory.CreateDirectory(publisher.App + "pbiu.log");
+                Assert.Equal(0, publisher.Run(publisher.Settings(publisher.Folder + "pub/")));
+                Assert.Equal("", publisher.Error);
+            }
+        }
+
         [Theory]
         [InlineData("missing", "not exist!")]
+        [InlineData("missing, braces in its name", "settings{1}.xml not exist!")]
         [InlineData("wrong extension", "Invalid params!")]
         [InlineData("broken settings", "Failed to publish the application.")]
         [InlineData("missing library", "Failed to copy the files to the publish folder.")]
@@ -87,6 +99,7 @@ namespace PBIntelligentUpdater.Tests
                 string settings = publisher.Settings(publisher.Folder + "pub/");
                 int exitCode =
                     error == "missing" ? publisher.Run(null) :
+                    error == "missing, braces in its name" ? publisher.Run(null, "settings{1}.xml") :
                     error == "wrong extension" ? publisher.Run(settings, "settings.txt") :
                     error == "broken settings" ? publisher.Run(settings.Substring(0, settings.Length / 2)) :
                     publisher.Run(settings.Replace("<ResourceFiles>", "<PBLibraryFiles><string>missing.pbd</string></PBLibraryFiles><ResourceFiles>"));
