@@ -62,31 +62,33 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
             {
                 outPath = Path.Combine(Parent.OutDir, Path.GetFileName(FilePath));
             }            
-            StreamReader sr = File.OpenText(FilePath);
-
-            if (!Directory.Exists(Path.GetDirectoryName(outPath)))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(outPath));
-            }
-            StreamWriter sw = File.CreateText(outPath);
-
             bool isChanged = false;
-            string line;
-            while ((line = sr.ReadLine()) != null)
+            using (StreamReader sr = File.OpenText(FilePath))
             {
-                _lineCount++;
-
-                string oldLine = line;
-                bool ret = Parse(ref line);
-                sw.WriteLine(line);
-                if (ret)
+                if (!Directory.Exists(Path.GetDirectoryName(outPath)))
                 {
-                    Logger.Log(_lineCount, oldLine, line);
-                    isChanged = true;
+                    Directory.CreateDirectory(Path.GetDirectoryName(outPath));
+                }
+                using (StreamWriter sw = File.CreateText(outPath))
+                {
+                    string line;
+                    while ((line = sr.ReadLine()) != null)
+                    {
+                        _lineCount++;
+
+                        string oldLine = line;
+                        bool ret = Parse(ref line);
+                        sw.WriteLine(line);
+                        if (ret)
+                        {
+                            Logger.Log(_lineCount, oldLine, line);
+                            isChanged = true;
+                        }
+                    }
+                    sr.Close();
+                    sw.Close();
                 }
             }
-            sr.Close();
-            sw.Close();
 
             if (!HasOutDir)
             {
