@@ -46,7 +46,7 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
                 {
                     if (!String.IsNullOrEmpty(OutDir))
                     {
-                        _logger = Parent.Logger.Create(Path.Combine(OutDir, Path.GetFileName(FilePath)));
+                        _logger = Parent.Logger.Create(OutDir);
                     }
                     else
                     {
