@@ -17,7 +17,7 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
             string path;
             if (opt.Backup)
             {
-                path = Path.GetDirectoryName(opt.PbtPath);
+                path = Path.GetDirectoryName(Path.GetFullPath(opt.PbtPath));
                 BackupDirectory(path, path + "_bak");
             }
             ITranslator translator = new PbtTranslator(opt.PbtPath, opt.OutDir, opt.FileCopied, opt.Logged);
@@ -42,6 +42,10 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
                     {
                         File.SetAttributes(tempDesFile, File.GetAttributes(tempDesFile) & ~FileAttributes.ReadOnly);
                         File.Copy(srcFile, tempDesFile, true);
+                    }
+                    else
+                    {
+                        throw;
                     }
                 }
             }

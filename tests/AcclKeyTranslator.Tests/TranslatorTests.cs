@@ -50,6 +50,18 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator.Tests
         }
 
         [Fact]
+        public void BacksUpATargetGivenByItsFileName()
+        {
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(_app);
+            try { Run("/t:app.pbt", "/bc:true"); }
+            finally { Directory.SetCurrentDirectory(cwd); }
+
+            Assert.Equal("this.text = \"_File\"", File.ReadAllLines(Path.Combine(_app, "lib", "m_main.srm"))[1]);
+            Assert.Contains("\"&File\"", File.ReadAllText(Path.Combine(_root, "app_bak", "lib", "m_main.srm")));
+        }
+
+        [Fact]
         public void WritesToOutputFolderWithLogs()
         {
             string outDir = Path.Combine(_root, "out");
