@@ -104,7 +104,7 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
         public void WriteChangedLine(int line, string oldLine, string newLine, bool mybeWrong)
         {
             WriteChangedLine(line, oldLine, newLine);
-            if (mybeWrong)
+            if (mybeWrong && _errorWriter != null)
             {
                 _errorWriter.WriteChangedLine(line, oldLine, newLine);
             }
