@@ -23,6 +23,10 @@ namespace Sybase.EvmeLin.WPF.Controls.Design
                 {
                     ret = short.Parse(value.ToString());
                 }
+                catch (OverflowException)
+                {
+                    ret = value.ToString().Trim().StartsWith("-") ? (short)-1 : short.MaxValue;
+                }
                 catch (Exception)
                 {
                     ret = -1;
