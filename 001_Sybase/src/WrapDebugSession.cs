@@ -176,7 +176,7 @@ public class WrapDebugSession : MarshalByRefObject
                 {
                     if (pVariable != null)
                     {
-                        pVariablePtr = Module1.uh(pVariable, nativeName, nativeFormat, nativeType, dv.SymType, dv.Scope, dv.CanBeModified(), dv.IsConstant());
+                        pVariablePtr = Module1.ConstructSimpleVariable(pVariable, nativeName, nativeFormat, nativeType, dv.SymType, dv.Scope, dv.CanBeModified(), dv.IsConstant());
                     }
                     else
                     {
@@ -228,7 +228,7 @@ public class WrapDebugSession : MarshalByRefObject
                     if (pVariable3 != null)
                     {
                         byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable3Ptr = Module1.vn(pVariable3, nativeName, nativeFormat, nativeType, fieldCount, bLocal != 0);
+                        pVariable3Ptr = Module1.ConstructObjectVariable(pVariable3, nativeName, nativeFormat, nativeType, fieldCount, bLocal != 0);
                     }
                     else
                     {
@@ -280,7 +280,7 @@ public class WrapDebugSession : MarshalByRefObject
                     if (pVariable2 != null)
                     {
                         byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable2Ptr = Module1.ux(pVariable2, nativeName, nativeFormat, nativeType, dv.ElementCount, dv.Rank, dv.SymType, bLocal != 0);
+                        pVariable2Ptr = Module1.ConstructArrayVariable(pVariable2, nativeName, nativeFormat, nativeType, dv.ElementCount, dv.Rank, dv.SymType, bLocal != 0);
                     }
                     else
                     {
@@ -339,7 +339,7 @@ public class WrapDebugSession : MarshalByRefObject
                     if (pVariable4 != null)
                     {
                         byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable4Ptr = Module1.wp(pVariable4, nativeName, nativeType, fieldCount2, bLocal != 0);
+                        pVariable4Ptr = Module1.ConstructSharedHeader(pVariable4, nativeName, nativeType, fieldCount2, bLocal != 0);
                     }
                     else
                     {
@@ -590,7 +590,7 @@ public class WrapDebugSession : MarshalByRefObject
         {
             if (pBreakpoint != null)
             {
-                pBreakpointPtr = Module1.nb(pBreakpoint, pDebugSession, source, line, false);
+                pBreakpointPtr = Module1.ConstructRoutineBreakpoint(pBreakpoint, pDebugSession, source, line, false);
             }
             else
             {
@@ -716,7 +716,7 @@ public class WrapDebugSession : MarshalByRefObject
             {
                 if (nativeStack != null)
                 {
-                    nativeStackPtr = Module1.sa(nativeStack, setFrameThread.strSource, setFrameThread.line, setFrameThread.managed, m_pSession);
+                    nativeStackPtr = Module1.ConstructStackFrame(nativeStack, setFrameThread.strSource, setFrameThread.line, setFrameThread.managed, m_pSession);
                 }
                 else
                 {
@@ -1606,7 +1606,7 @@ public class WrapDebugSession : MarshalByRefObject
         var api_stack = FindNativeStackFrame(source, frameThread.line, frameThread.managed);
         if (api_stack == null)
         {
-            api_stack = (IPBX_StackFrame*)Module1.sa((CStackFrame*)Module1.@new(24u), source, frameThread.line, frameThread.managed, pSession);
+            api_stack = (IPBX_StackFrame*)Module1.ConstructStackFrame((CStackFrame*)Module1.@new(24u), source, frameThread.line, frameThread.managed, pSession);
             var wrapStack = new CStackWrap();
             wrapStack.pStackFrame = api_stack;
             m_stacks.Add(wrapStack);

@@ -81,7 +81,7 @@ internal unsafe partial class Module1
 
     internal static CPBType* ConstructPBType(CPBType* p, char* name) { p->vtable = null; p->name = Dup(name); return p; }
 
-    internal static CSimpleVariable* uh(CSimpleVariable* p, char* name, char* value, char* typeName, int dataType, int scope, bool canBeModified, bool constant)
+    internal static CSimpleVariable* ConstructSimpleVariable(CSimpleVariable* p, char* name, char* value, char* typeName, int dataType, int scope, bool canBeModified, bool constant)
     {
         p->vtable = null; p->name = Dup(name); p->value = Dup(value); p->typeName = Dup(typeName);
         p->dataType = dataType; p->scope = scope; p->readOnly = !canBeModified; p->constant = constant;
@@ -89,34 +89,34 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static CObjectVariable* vn(CObjectVariable* p, char* name, char* value, char* typeName, int fieldCount, bool fromExpression)
+    internal static CObjectVariable* ConstructObjectVariable(CObjectVariable* p, char* name, char* value, char* typeName, int fieldCount, bool fromExpression)
     {
         p->vtable = null; p->name = Dup(name); p->value = Dup(value); p->typeName = Dup(typeName);
         p->fieldCount = fieldCount; p->fromExpression = fromExpression;
         return p;
     }
 
-    internal static CArrayVariable* ux(CArrayVariable* p, char* name, char* value, char* typeName, int elementCount, int rank, int dataType, bool fromExpression)
+    internal static CArrayVariable* ConstructArrayVariable(CArrayVariable* p, char* name, char* value, char* typeName, int elementCount, int rank, int dataType, bool fromExpression)
     {
         p->vtable = null; p->name = Dup(name); p->value = Dup(value); p->typeName = Dup(typeName);
         p->elementCount = elementCount; p->dimensionCount = rank; p->dataType = dataType; p->fromExpression = fromExpression;
         return p;
     }
 
-    internal static CSharedHeader* wp(CSharedHeader* p, char* name, char* typeName, int fieldCount, bool fromExpression)
+    internal static CSharedHeader* ConstructSharedHeader(CSharedHeader* p, char* name, char* typeName, int fieldCount, bool fromExpression)
     {
         p->vtable = null; p->name = Dup(name); p->typeName = Dup(typeName); p->fieldCount = fieldCount; p->fromExpression = fromExpression;
         return p;
     }
 
-    internal static CRoutineBreakpoint* nb(CRoutineBreakpoint* p, IPBX_DebugSession* session, char* source, int line, bool temporary)
+    internal static CRoutineBreakpoint* ConstructRoutineBreakpoint(CRoutineBreakpoint* p, IPBX_DebugSession* session, char* source, int line, bool temporary)
     {
         p->vtable = null; p->session = session; p->source = Dup(source); p->line = line; p->enabled = true;
         p->condition = null; p->interval = 0; p->state = 0; p->temporary = temporary;
         return p;
     }
 
-    internal static CStackFrame* sa(CStackFrame* p, char* source, int line, bool active, IPBX_DebugSession* session)
+    internal static CStackFrame* ConstructStackFrame(CStackFrame* p, char* source, int line, bool active, IPBX_DebugSession* session)
     {
         p->vtable = null; p->display = null; p->source = Dup(source); p->line = line; p->active = active; p->session = session;
         return p;
