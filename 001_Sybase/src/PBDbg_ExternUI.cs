@@ -603,7 +603,6 @@ internal class GetFrameThread
 	
 	public unsafe void GetFrameProc()
 	{
-		bool returnnull=true;
 		IDbgFrame s = WrapDebugSession.pWrapDebugSession.m_debuger.GetStackFrameAt(m_index);
 		ret = s;
 		if(null != s)
@@ -612,7 +611,7 @@ internal class GetFrameThread
 			if (s.NoSourcePosition())
 			{
 				functname=null;
-				if(ret.IsManaged==returnnull)
+				if(ret.IsManaged)
 				{
 					functname=ret.GetFunctionName();
 				}
@@ -620,12 +619,12 @@ internal class GetFrameThread
 				{
 
 					IntPtr sStr=Marshal.AllocHGlobal(functname.Length*2+2);
-					strFunction = (Char*)(void*)sStr;
+					strFunction = (Char*)sStr;
 					IntPtr intptrFunction=IntPtr.Zero;
 					intptrFunction = Marshal.StringToHGlobalUni(functname);
 					if(intptrFunction!=IntPtr.Zero)
 					{
-						Module1.lstrcpyW(strFunction, (Char*)(void*)intptrFunction);
+						Module1.lstrcpyW(strFunction, (Char*)intptrFunction);
 						Marshal.FreeHGlobal(intptrFunction);
 					}
 					line=-1;
@@ -637,13 +636,13 @@ internal class GetFrameThread
 				string strCross;
 				strCross=ret.GetSource();
 				IntPtr sStr=Marshal.AllocHGlobal(strCross.Length*2+2);
-				strSource = (Char*)(void*)sStr;
+				strSource = (Char*)sStr;
 
 				IntPtr pStrInter=IntPtr.Zero;
 				pStrInter = Marshal.StringToHGlobalUni(strCross);
 				if(pStrInter!=IntPtr.Zero)
 				{
-					Module1.lstrcpyW(strSource, (Char*)(void*)pStrInter);
+					Module1.lstrcpyW(strSource, (Char*)pStrInter);
 					Marshal.FreeHGlobal(pStrInter);
 				}
 				line=ret.GetLine();
@@ -675,12 +674,12 @@ internal class SetFrameThread
 			string strlvalue;
 			strlvalue=ret.GetSource();
 			IntPtr sStr=Marshal.AllocHGlobal(strlvalue.Length*2+2);
-			strSource = (Char*)(void*)sStr;
+			strSource = (Char*)sStr;
 			IntPtr intStr=IntPtr.Zero;
 			intStr = Marshal.StringToHGlobalUni(strlvalue);
 			if(intStr!=IntPtr.Zero)
 			{
-				Module1.lstrcpyW(strSource, (Char*)(void*)intStr);
+				Module1.lstrcpyW(strSource, (Char*)intStr);
 				Marshal.FreeHGlobal(intStr);
 			}
 			line=ret.GetLine();
@@ -714,19 +713,17 @@ internal class GetSourceThread
 	public unsafe void GetSourceProc()
 	{
 		string strlvalue;
-		string sss2;
 
-		sss2=m_source;
-		if(sss2!=null)
+		if(m_source!=null)
 		{	
-		 strlvalue=sss2;
+		 strlvalue=m_source;
 			IntPtr sStr=Marshal.AllocHGlobal(strlvalue.Length*2+2);
-			strSource = (Char*)(void*)sStr;
+			strSource = (Char*)sStr;
 			IntPtr intStr=IntPtr.Zero;
 	 		intStr = Marshal.StringToHGlobalUni(strlvalue);
 	 		if(intStr!=IntPtr.Zero)
 	 		{
-				Module1.lstrcpyW(strSource, (Char*)(void*)intStr);
+				Module1.lstrcpyW(strSource, (Char*)intStr);
 				Marshal.FreeHGlobal(intStr);
 	 		}
 			

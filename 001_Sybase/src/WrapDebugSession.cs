@@ -95,11 +95,11 @@ public class WrapDebugSession : MarshalByRefObject
     {
         IPBX_Variable* api_var = null;
         char* nativeType = null;
-        var hGlobal2 = (IntPtr)0;
+        var hGlobalType = IntPtr.Zero;
         char* nativeName = null;
-        var hGlobal4 = (IntPtr)0;
+        var hGlobalName = IntPtr.Zero;
         char* nativeFormat = null;
-        var hGlobal6 = (IntPtr)0;
+        var hGlobalFormat = IntPtr.Zero;
 
         if (dv == null)
         {
@@ -121,16 +121,16 @@ public class WrapDebugSession : MarshalByRefObject
         if (sTypeName != null)
         {
             nativeType = (char*)Marshal.AllocHGlobal(sTypeName.Length * 2 + 2);
-            hGlobal2 = Marshal.StringToHGlobalUni(sTypeName);
-            if (hGlobal2 != (IntPtr)0)
+            hGlobalType = Marshal.StringToHGlobalUni(sTypeName);
+            if (hGlobalType != IntPtr.Zero)
             {
-                Module1.lstrcpyW(nativeType, (char*)hGlobal2);
-                Marshal.FreeHGlobal(hGlobal2);
+                Module1.lstrcpyW(nativeType, (char*)hGlobalType);
+                Marshal.FreeHGlobal(hGlobalType);
             }
         }
 
-        nativeName = (char*)null;
-        if (express != (char*)null)
+        nativeName = null;
+        if (express != null)
         {
             int nameLen = Module1.lstrlenW(express);
             nativeName = (char*)Module1.@new((UInt32)(((uint)(nameLen * 2 + 2) <= int.MaxValue) ? ((nameLen * 2 + 2) << 1) : -1));
@@ -142,24 +142,24 @@ public class WrapDebugSession : MarshalByRefObject
             if (sName != null)
             {
                 nativeName = (char*)Marshal.AllocHGlobal(sName.Length * 2 + 2);
-                hGlobal4 = Marshal.StringToHGlobalUni(sName);
-                if (hGlobal4 != (IntPtr)0)
+                hGlobalName = Marshal.StringToHGlobalUni(sName);
+                if (hGlobalName != IntPtr.Zero)
                 {
-                    Module1.lstrcpyW(nativeName, (char*)hGlobal4);
-                    Marshal.FreeHGlobal(hGlobal4);
+                    Module1.lstrcpyW(nativeName, (char*)hGlobalName);
+                    Marshal.FreeHGlobal(hGlobalName);
                 }
             }
         }
-        nativeFormat = (char*)null;
+        nativeFormat = null;
         var sFormat = dv.Format;
         if (sFormat != null)
         {
             nativeFormat = (char*)Marshal.AllocHGlobal(sFormat.Length * 2 + 2);
-            hGlobal6 = Marshal.StringToHGlobalUni(sFormat);
-            if (hGlobal6 != (IntPtr)0)
+            hGlobalFormat = Marshal.StringToHGlobalUni(sFormat);
+            if (hGlobalFormat != IntPtr.Zero)
             {
-                Module1.lstrcpyW(nativeFormat, (char*)hGlobal6);
-                Marshal.FreeHGlobal(hGlobal6);
+                Module1.lstrcpyW(nativeFormat, (char*)hGlobalFormat);
+                Marshal.FreeHGlobal(hGlobalFormat);
             }
         }
         switch (dv.Category)
@@ -185,14 +185,14 @@ public class WrapDebugSession : MarshalByRefObject
                 }
                 catch
                 {
-                    Module1.delete((void*)pVariable);
+                    Module1.delete(pVariable);
                     throw;
                 }
 
                 api_var = (IPBX_Variable*)pVariablePtr;
                 if (express != null)
                 {
-                    Module1.delete((void*)nativeName);
+                    Module1.delete(nativeName);
                 }
                 else
                 {
@@ -221,31 +221,30 @@ public class WrapDebugSession : MarshalByRefObject
                     break;
                 }
                 int fieldCount = dv.FieldCount;
-                var pVariable3 = (CObjectVariable*)Module1.@new(24u);
-                CObjectVariable* pVariable3Ptr;
+                var pObjectVariable = (CObjectVariable*)Module1.@new(24u);
+                CObjectVariable* pObjectVariablePtr;
                 try
                 {
-                    if (pVariable3 != null)
+                    if (pObjectVariable != null)
                     {
-                        byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable3Ptr = Module1.ConstructObjectVariable(pVariable3, nativeName, nativeFormat, nativeType, fieldCount, bLocal != 0);
+                        pObjectVariablePtr = Module1.ConstructObjectVariable(pObjectVariable, nativeName, nativeFormat, nativeType, fieldCount, scope == VariableCategory.VAR_CATEGORY_EXPR_EVALUATION);
                     }
                     else
                     {
-                        pVariable3Ptr = null;
+                        pObjectVariablePtr = null;
                     }
 
                 }
                 catch
                 {
-                    Module1.delete((void*)pVariable3);
+                    Module1.delete(pObjectVariable);
                     throw;
                 }
 
-                api_var = (IPBX_Variable*)pVariable3Ptr;
+                api_var = (IPBX_Variable*)pObjectVariablePtr;
                 if (express != null)
                 {
-                    Module1.delete((void*)nativeName);
+                    Module1.delete(nativeName);
                 }
                 else
                 {
@@ -273,32 +272,31 @@ public class WrapDebugSession : MarshalByRefObject
                     FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
-                var pVariable2 = (CArrayVariable*)Module1.@new(32u);
-                CArrayVariable* pVariable2Ptr;
+                var pArrayVariable = (CArrayVariable*)Module1.@new(32u);
+                CArrayVariable* pArrayVariablePtr;
                 try
                 {
-                    if (pVariable2 != null)
+                    if (pArrayVariable != null)
                     {
-                        byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable2Ptr = Module1.ConstructArrayVariable(pVariable2, nativeName, nativeFormat, nativeType, dv.ElementCount, dv.Rank, dv.SymType, bLocal != 0);
+                        pArrayVariablePtr = Module1.ConstructArrayVariable(pArrayVariable, nativeName, nativeFormat, nativeType, dv.ElementCount, dv.Rank, dv.SymType, scope == VariableCategory.VAR_CATEGORY_EXPR_EVALUATION);
                     }
                     else
                     {
-                        pVariable2Ptr = null;
+                        pArrayVariablePtr = null;
                     }
 
                 }
                 catch
                 {
-                    Module1.delete((void*)pVariable2);
+                    Module1.delete(pArrayVariable);
                     throw;
                 }
 
 
-                api_var = (IPBX_Variable*)pVariable2Ptr;
+                api_var = (IPBX_Variable*)pArrayVariablePtr;
                 if (express != null)
                 {
-                    Module1.delete((void*)nativeName);
+                    Module1.delete(nativeName);
                 }
                 else
                 {
@@ -331,33 +329,32 @@ public class WrapDebugSession : MarshalByRefObject
                     FreeNativeStrings(nativeName, nativeFormat, nativeType, express);
                     break;
                 }
-                int fieldCount2 = dv.FieldCount;
-                var pVariable4 = (CSharedHeader*)Module1.@new(20u);
-                CSharedHeader* pVariable4Ptr;
+                int sharedFieldCount = dv.FieldCount;
+                var pSharedHeader = (CSharedHeader*)Module1.@new(20u);
+                CSharedHeader* pSharedHeaderPtr;
                 try
                 {
-                    if (pVariable4 != null)
+                    if (pSharedHeader != null)
                     {
-                        byte bLocal = (scope == 6) ? (byte)1 : (byte)0;
-                        pVariable4Ptr = Module1.ConstructSharedHeader(pVariable4, nativeName, nativeType, fieldCount2, bLocal != 0);
+                        pSharedHeaderPtr = Module1.ConstructSharedHeader(pSharedHeader, nativeName, nativeType, sharedFieldCount, scope == VariableCategory.VAR_CATEGORY_EXPR_EVALUATION);
                     }
                     else
                     {
-                        pVariable4Ptr = null;
+                        pSharedHeaderPtr = null;
                     }
 
                 }
                 catch
                 {
-                    Module1.delete((void*)pVariable4);
+                    Module1.delete(pSharedHeader);
                     throw;
                 }
 
 
-                api_var = (IPBX_Variable*)pVariable4Ptr;
+                api_var = (IPBX_Variable*)pSharedHeaderPtr;
                 if (express != null)
                 {
-                    Module1.delete((void*)nativeName);
+                    Module1.delete(nativeName);
                 }
                 else
                 {
@@ -382,40 +379,40 @@ public class WrapDebugSession : MarshalByRefObject
             mapping.pParent = api_var;
             mapping.dv = dv;
             int iScope = dv.Scope;
-            if (iScope == 0)
+            if (iScope == VariableCategory.VAR_CATEGORY_UNDEFINED)
             {
                 iScope = scope;
             }
-            if (scope != 6)
+            if (scope != VariableCategory.VAR_CATEGORY_EXPR_EVALUATION)
             {
                 switch (iScope)
                 {
-                    case 1:
+                    case VariableCategory.VAR_CATEGORY_GLOBAL:
                         // Globe
                         m_globes.Add(mapping);
                         break;
 
-                    case 3:
+                    case VariableCategory.VAR_CATEGORY_LOCAL:
                         // Local
                         m_locals.Add(mapping);
                         break;
 
-                    case 2:
+                    case VariableCategory.VAR_CATEGORY_SHARED:
                         //Shared
                         m_shared.Add(mapping);
                         break;
 
-                    case 5:
+                    case VariableCategory.VAR_CATEGORY_PARENT:
                         // Parent
                         m_parent.Add(mapping);
                         break;
 
-                    case 4:
+                    case VariableCategory.VAR_CATEGORY_THIS:
                         //this
                         m_this.Add(mapping);
                         break;
 
-                    case 0:
+                    case VariableCategory.VAR_CATEGORY_UNDEFINED:
                         // a field or element: mapped with the object variables
                         m_objvars.Add(mapping);
                         break;
@@ -433,7 +430,7 @@ public class WrapDebugSession : MarshalByRefObject
     {
         if (express != null)
         {
-            Module1.delete((void*)nativeName);
+            Module1.delete(nativeName);
         }
         else if (nativeName != null)
         {
@@ -599,7 +596,7 @@ public class WrapDebugSession : MarshalByRefObject
         }
         catch
         {
-            Module1.delete((void*)pBreakpoint);
+            Module1.delete(pBreakpoint);
             throw;
         }
         var pMapping = new CMappingBP();
@@ -725,7 +722,7 @@ public class WrapDebugSession : MarshalByRefObject
             }
             catch
             {
-                Module1.delete((void*)nativeStack);
+                Module1.delete(nativeStack);
                 throw;
             }
             api_stack = (IPBX_StackFrame*)nativeStackPtr;
@@ -1263,7 +1260,7 @@ public class WrapDebugSession : MarshalByRefObject
     unsafe public IPBX_Variable* FindMappingOBJVAR(IDbgValue dv, int scope)
     {
         var enumMapping = m_locals.GetEnumerator();
-        if (scope != 6)
+        if (scope != VariableCategory.VAR_CATEGORY_EXPR_EVALUATION)
         {
             if (enumMapping != null)
             {
