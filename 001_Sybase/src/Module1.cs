@@ -404,9 +404,9 @@ internal partial class Module1
 		{
 			if (flag)
 			{
-				CleanupAfterLoadFailure(languageSupport, (Exception)null);
+				CleanupAfterLoadFailure(languageSupport, null);
 			}
-			ThrowModuleLoadException(GetRootTarget((ManagedStringRoot*)languageSupport), (Exception)null);
+			ThrowModuleLoadException(GetRootTarget((ManagedStringRoot*)languageSupport), null);
 		}
 	}
 
@@ -528,9 +528,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (AcquireLock() == flag)
+		if (AcquireLock())
 		{
 			System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());
@@ -545,8 +544,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (AcquireLock() == flag)
+		if (AcquireLock())
 		{
 			System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());

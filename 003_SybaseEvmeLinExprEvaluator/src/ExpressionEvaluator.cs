@@ -925,8 +925,7 @@ public class ExprDotHolder : ExprExpression
 		ExprField ef = new ExprField();
 		ef._inGlobalScope = _inGlobalScope;
 		ef._type = ExprFieldType.FT_VAR;
-		string[] array2 = array;
-		foreach (string text in array2)
+		foreach (string text in array)
 		{
 			ef._name = text;
 			if (ExprEvaluate._hnd(ref ef))

@@ -299,7 +299,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common
                     ScreenToClient(ParenthWnd, ref point);
 
                     int hwndLabelNew = CreateWindowEx(0, "STATIC", "mylabel",
-                        WS_CHILD | WS_VISIBLE | 0x00010000, point.X,
+                        WS_CHILD | WS_VISIBLE | WS_TABSTOP, point.X,
                         point.Y + 12, 200, 100, ParenthWnd,
                         0, 0, 0);
 

@@ -212,7 +212,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
 				IntPtr hInstance = RegisterWindows.Register(this._registerName);
 				if (hInstance == IntPtr.Zero)
 				{
-					if (this._hwndListBox == (IntPtr)0)
+					if (this._hwndListBox == IntPtr.Zero)
 						return new HandleRef(this, this._hwndHost);
 				}
 
@@ -230,7 +230,7 @@ namespace Pribemex.EvmeLin.WPFTools.RibbonBarGenerator
 	                hInstance,
 	                IntPtr.Zero);
 
-				if (this._hwndListBox == (IntPtr)0)
+				if (this._hwndListBox == IntPtr.Zero)
 					return new HandleRef(this, this._hwndHost);
 				
 				_hRibbonBar = RibbonBarAPI.CreateRibbonBarForEditor(this.HwndListBox);
