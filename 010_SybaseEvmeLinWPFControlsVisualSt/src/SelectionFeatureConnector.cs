@@ -1222,12 +1222,12 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 				ModelItem modelItem = selection.PrimarySelection;
 				if (modelItem != null)
 				{
-					ModelItem modelItem2;
-					for (modelItem2 = modelItem; modelItem2 != null; modelItem2 = modelItem2.Parent)
+					ModelItem parentItem;
+					for (parentItem = modelItem; parentItem != null; parentItem = parentItem.Parent)
 					{
-						if (!typeof(Panel).IsAssignableFrom(modelItem2.ItemType))
+						if (!typeof(Panel).IsAssignableFrom(parentItem.ItemType))
 						{
-							modelItem = modelItem2;
+							modelItem = parentItem;
 							break;
 						}
 					}
@@ -1241,18 +1241,18 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 							EventBindingService service = context.Services.GetService<EventBindingService>();
 							if (service != null)
 							{
-								string text = null;
+								string methodName = null;
 								if (0 < modelEvent.Handlers.Count)
 								{
-									foreach (string stringA in modelEvent.Handlers)
+									foreach (string handler in modelEvent.Handlers)
 									{
-										text = stringA;
+										methodName = handler;
 										break;
 									}
 
 									try
 									{
-										service.ValidateMethodName(modelEvent, text);
+										service.ValidateMethodName(modelEvent, methodName);
 									}
 									catch (NotSupportedException)
 									{
@@ -1260,27 +1260,27 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 								}
 
 								bool flag = false;
-								foreach (string text2 in service.GetMethodHandlers(modelEvent))
+								foreach (string methodHandler in service.GetMethodHandlers(modelEvent))
 								{
-									if (text == null)
+									if (methodName == null)
 									{
-										text = text2;
+										methodName = methodHandler;
 										flag = !service.AllowClassNameForMethodName();
 										break;
 									}
-									else if (text == text2)
+									else if (methodName == methodHandler)
 									{
 										flag = true;
 										break;
 									}
 								}
 
-								if (text == null || !flag)
+								if (methodName == null || !flag)
 								{
-									if (text == null)
+									if (methodName == null)
 									{
-										text = service.CreateUniqueMethodName(modelEvent);
-										if (text == null)
+										methodName = service.CreateUniqueMethodName(modelEvent);
+										if (methodName == null)
 										{
 											return;
 										}
@@ -1290,18 +1290,18 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
 										flag = true;
 									}
 
-									if (!service.IsExistingMethodName(modelEvent, text) && !service.CreateMethod(modelEvent, text))
+									if (!service.IsExistingMethodName(modelEvent, methodName) && !service.CreateMethod(modelEvent, methodName))
 									{
 										return;
 									}
 
-									if (!flag && !service.AddEventHandler(modelEvent, text))
+									if (!flag && !service.AddEventHandler(modelEvent, methodName))
 									{
-										modelEvent.Handlers.Add(text);
+										modelEvent.Handlers.Add(methodName);
 									}
 								}
 
-								service.ShowMethod(modelEvent, text);
+								service.ShowMethod(modelEvent, methodName);
 								return;
 							}
 						}
