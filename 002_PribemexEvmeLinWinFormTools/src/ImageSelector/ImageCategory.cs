@@ -98,6 +98,14 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
         }
 
         /// <summary>
+        /// Whether a category is the given one or lies under it; names are joined by '|'.
+        /// </summary>
+        public static bool IsSameOrUnder(string category, string parent)
+        {
+            return parent.Length == 0 || category == parent || category.StartsWith(parent + "|", StringComparison.Ordinal);
+        }
+
+        /// <summary>
         /// 将节点转为为TreeNode
         /// </summary>
         /// <returns></returns>
@@ -129,7 +137,7 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
             {
                 return;
             }
-            if (this.CategoryName.Length == 0 || strCategory == this.CategoryName || strCategory.StartsWith(this.CategoryName + "|", StringComparison.Ordinal))
+            if (IsSameOrUnder(strCategory, this.CategoryName))
             {
                 this.IsExpanded = true;
                 strCategory = strCategory.Substring(this.CategoryName.Length).TrimStart('|');

@@ -249,8 +249,7 @@ namespace Pribemex.EvmeLin.WinFormTools.ImageSelector
 
                 ResoureImageCategoryInfo = ResoureImageInfo.Where(item =>
                             {
-                                string full = SelectedResourcesCategory.CategoryFull;
-                                if(item.Category != null ? item.Category.StartsWith(full, StringComparison.Ordinal) && (full.Length == 0 || item.Category.Length == full.Length || full.EndsWith("|") || item.Category[full.Length] == '|') :false)
+                                if(item.Category != null ? ImageCategory.IsSameOrUnder(item.Category, SelectedResourcesCategory.CategoryFull) :false)
                                 {
                                     return true;
                                 }
