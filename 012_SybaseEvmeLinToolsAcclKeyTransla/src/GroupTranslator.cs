@@ -85,8 +85,6 @@ namespace Sybase.EvmeLin.Tools.AcclKeyTranslator
                             isChanged = true;
                         }
                     }
-                    sr.Close();
-                    sw.Close();
                 }
             }
 
