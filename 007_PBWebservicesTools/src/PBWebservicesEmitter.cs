@@ -320,18 +320,13 @@ namespace PBWebservicesTools
             discoProc.StartInfo.RedirectStandardError = true;
             try
             {
-                System.Text.StringBuilder stdBuf = new System.Text.StringBuilder();
-                discoProc.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
-                {
-                    if (e.Data != null)
-                        stdBuf.AppendLine(e.Data);
-                };
                 discoProc.Start();
-                discoProc.BeginOutputReadLine();
+                // read the output stream while the error stream is read, to avoid deadlock
+                System.Threading.Tasks.Task<string> stdRead = discoProc.StandardOutput.ReadToEndAsync();
                 string err = discoProc.StandardError.ReadToEnd();
                 CommonUtil.Logger.WriteLine(err);
                 discoProc.WaitForExit();
-                string std = stdBuf.ToString();
+                string std = stdRead.Result;
                 if (0 != discoProc.ExitCode)
                 {
                     if (err == "")

@@ -87,14 +87,10 @@ namespace PBWebservicesTools{
 			myProcess.StartInfo.RedirectStandardOutput = true;
 			myProcess.StartInfo.RedirectStandardError = true;
 			myProcess.Start();
-			//read the output stream on a separate thread to avoid deadlock
-			String standardOutput = null; //error from later cscs
-			System.Threading.Thread outputReader = new System.Threading.Thread(delegate() {
-				standardOutput = myProcess.StandardOutput.ReadToEnd();
-			});
-			outputReader.Start();
+			//read the output stream while the error stream is read, to avoid deadlock
+			System.Threading.Tasks.Task<String> outputRead = myProcess.StandardOutput.ReadToEndAsync();
 			String standardError = myProcess.StandardError.ReadToEnd(); //error
-			outputReader.Join();
+			String standardOutput = outputRead.Result; //error from later cscs
 			CommonUtil.Logger.WriteLine(standardError);
 
 			myProcess.WaitForExit();
