@@ -1574,6 +1574,7 @@ internal partial class Module1
 			if (oldValue != 0)
 			{
 				delete((void*)oldValue);
+				*(int*)((nint)self + 8) = 0;
 			}
 			char* formatted = WrapDebugSession.pWrapDebugSession.Format((IPBX_Variable*)self);
 			if (formatted != null)
@@ -1607,6 +1608,7 @@ internal partial class Module1
 			if (oldValue != 0)
 			{
 				delete((void*)oldValue);
+				*(int*)((nint)self + 8) = 0;
 			}
 			char* formatted = WrapDebugSession.pWrapDebugSession.Format((IPBX_Variable*)self);
 			if (formatted != null)
