@@ -57,7 +57,7 @@ public class WrapDebugSession : MarshalByRefObject
                     defendError++;
                 }
             }
-            while (needRetry);
+            while (needRetry && defendError < 10);
             m_pAppdm = null;
             m_bInDebuging = false;
         }
@@ -86,7 +86,7 @@ public class WrapDebugSession : MarshalByRefObject
                 System.Threading.Thread.Sleep(1000);
             }
         }
-        while (needRetry);
+        while (needRetry && defendError < 10);
         m_pLiteAppdm = null;
         m_litedebuger = null;
     }
