@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Sybase.EvmeLin.ExprEvaluator;
 
@@ -1759,16 +1760,16 @@ public class ExprLiteral : ExprExpression
 			break;
 		case LiteralType.LT_DATE:
 		case LiteralType.LT_TIME:
-			result = Convert.ToDateTime(_text);
+			result = Convert.ToDateTime(_text, CultureInfo.InvariantCulture);
 			break;
 		case LiteralType.LT_DECIMAL:
-			result = Convert.ToDecimal(_text);
+			result = Convert.ToDecimal(_text, CultureInfo.InvariantCulture);
 			break;
 		case LiteralType.LT_DOUBLE:
-			result = Convert.ToDouble(_text);
+			result = Convert.ToDouble(_text, CultureInfo.InvariantCulture);
 			break;
 		case LiteralType.LT_FLOAT:
-			result = Convert.ToSingle(_text);
+			result = Convert.ToSingle(_text, CultureInfo.InvariantCulture);
 			break;
 		case LiteralType.LT_INTEGER:
 			result = Convert.ToInt16(_text);

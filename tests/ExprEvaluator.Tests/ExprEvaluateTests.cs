@@ -112,6 +112,22 @@ namespace Sybase.EvmeLin.ExprEvaluator.Tests
             Assert.Equal(new TimeSpan(12, 30, 45), ((DateTime)Evaluate("12:30:45")).TimeOfDay);
         }
 
+        [Fact]
+        public void LiteralsReadTheSameInACommaDecimalCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5m, Evaluate("1.5"));
+                Assert.Equal(2500f, Evaluate("2.5e3"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Theory]
         [InlineData("1 +")]
         [InlineData("(1 + 2")]
