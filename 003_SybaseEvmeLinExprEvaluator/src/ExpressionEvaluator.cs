@@ -693,6 +693,8 @@ public class ExprArray : ExprExpression
 
 	private ExprField _preExprField;
 
+	private object _ownerDummy;
+
 	public ExprExpression Array
 	{
 		get
@@ -726,6 +728,8 @@ public class ExprArray : ExprExpression
 	public override object calculate()
 	{
 		ExprField ef = new ExprField();
+		ef._dummy = _ownerDummy;
+		_ownerDummy = null;
 		ExprField preExprField = new ExprField();
 		if (_array.getPreField(ref ef))
 		{
@@ -771,6 +775,7 @@ public class ExprArray : ExprExpression
 
 	public override bool getPreField(ref ExprField ef)
 	{
+		_ownerDummy = ef._dummy;
 		calculate();
 		ef = _preExprField;
 		return true;
