@@ -63,7 +63,7 @@ public class XmlCompletionTests
     }
 
     [Fact]
-    public void CaretInAttributeValue_GivesTheValueRange()
+    public void CaretInAttributeValue_GivesTheValueRange_AndOnItsNameDoesNot()
     {
         string xml = "<RibbonBar><Category Text=\"Home\"><Panel Text=\"P\" Image=\"a.png\" /></Category></RibbonBar>";
         int caret = xml.IndexOf("a.png") + 2;
@@ -72,6 +72,11 @@ public class XmlCompletionTests
         Assert.True(information.CaretElementParse.IsAttributeValue(caret));
         var value = information.CaretElementParse.GetAttributeValue();
         Assert.Equal("a.png", xml.Substring(value.Offset, value.Length));
+
+        caret = xml.IndexOf("Text=\"P\"") + 2;
+        information = XmlHelper.GetFullParentElementPath(xml, caret);
+        Assert.True(information.CaretElementParse.IsAttributeName(caret));
+        Assert.False(information.CaretElementParse.IsAttributeValue(caret));
     }
 
     [Fact]

@@ -318,11 +318,10 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         /// <param name="caretOffset">光标位置</param>
         public bool IsAttributeValue(int caretOffset)
         {
-            // Only the tag's '<' offset is subtracted here. Only the segment's first quote is
-            // examined: the caret is compared with that quote's index in the segment and with a
-            // closing quote searched in the tag text after this segment's end. With no such quote,
-            // any caret past the opening quote counts.
-            caretOffset -= _indexOffset;
+            // The caret is made relative to the segment start. Only the segment's first quote is
+            // examined: the caret counts when it lies past that quote and before the segment's
+            // closing quote. With no closing quote, any caret past the opening quote counts.
+            caretOffset -= this.Offset;
 
             string text = Context;
             for (int i = 0; i < text.Length; i++)
@@ -330,7 +329,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 char ch = text[i];
                 if (ch == '\"')
                 {
-                    int index = _element.IndexOf('\"', endoffset + 1);
+                    int index = text.IndexOf('\"', i + 1);
                     if (index == -1)
                     {
                         //只输入了前面的引号
@@ -350,7 +349,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                 }
                 else if (ch == '\'')
                 {
-                    int index = _element.IndexOf('\'', endoffset + 1);
+                    int index = text.IndexOf('\'', i + 1);
                     if (index == -1)
                     {
                         //只输入了前面的引号
