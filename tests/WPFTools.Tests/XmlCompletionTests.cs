@@ -111,6 +111,15 @@ public class XmlCompletionTests
     }
 
     [Fact]
+    public void SelfClosingElement_IsNamedWithoutItsSlash()
+    {
+        var parse = new XmlReadParse("<Panel/>");
+
+        Assert.True(parse.Read());
+        Assert.Equal("Panel", parse.GetElementName());
+    }
+
+    [Fact]
     public void OneLetterElementWithAttributes_IsSplitIntoSegments()
     {
         var parse = new XmlElementParse("a b=\"1\" c='2'/", 0);

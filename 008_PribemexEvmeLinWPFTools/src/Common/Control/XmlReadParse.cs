@@ -272,9 +272,9 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         {
             foreach (char c in element)
             {
-                // Letters, digits and Unicode punctuation such as ':', '-', '.', '_' or '/' form
-                // the name; a space or '>' ends it.
-                if (char.IsLetterOrDigit(c) || char.IsPunctuation(c))
+                // Letters, digits and Unicode punctuation such as ':', '-', '.' or '_' form the
+                // name; a space, '/' or '>' ends it.
+                if ((char.IsLetterOrDigit(c) || char.IsPunctuation(c)) && c != '/')
                 {
                     yield return c;
                 }
