@@ -93,7 +93,8 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             channelProperties["name"] = "PBTabOrderMode" + processId.ToString() + "." + docCookie.ToString();
             int portNum = processId % 1000 + 9010 + (int)docCookie;
             channelProperties["portName"] = "localhost:" + portNum.ToString();
-            channelProperties["exclusiveAddressUse"] = false;
+            channelProperties["exclusiveAddressUse"] = true;
+            channelProperties["authorizedGroup"] = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
             try
             {
                 serverChannel = new IpcChannel(channelProperties, null, null);
@@ -106,7 +107,7 @@ namespace Sybase.EvmeLin.WPF.Controls.VisualStudio.Design
             {
                 if (null != serverChannel)
                 {
-                    ChannelServices.RegisterChannel(serverChannel, false);
+                    ChannelServices.RegisterChannel(serverChannel, true);
                 }
             }
             catch (RemotingException)
