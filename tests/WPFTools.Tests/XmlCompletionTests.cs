@@ -72,6 +72,8 @@ public class XmlCompletionTests
         Assert.True(information.CaretElementParse.IsAttributeValue(caret));
         var value = information.CaretElementParse.GetAttributeValue();
         Assert.Equal("a.png", xml.Substring(value.Offset, value.Length));
+        caret = xml.IndexOf("a.png") + 5;
+        Assert.True(XmlHelper.GetFullParentElementPath(xml, caret).CaretElementParse.IsAttributeValue(caret));
 
         caret = xml.IndexOf("Text=\"P\"") + 2;
         information = XmlHelper.GetFullParentElementPath(xml, caret);

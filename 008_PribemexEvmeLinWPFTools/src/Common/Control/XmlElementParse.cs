@@ -319,7 +319,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
         public bool IsAttributeValue(int caretOffset)
         {
             // The caret is made relative to the segment start. Only the segment's first quote is
-            // examined: the caret counts when it lies past that quote and before the segment's
+            // examined: the caret counts when it lies past that quote and not past the segment's
             // closing quote. With no closing quote, any caret past the opening quote counts.
             caretOffset -= this.Offset;
 
@@ -340,7 +340,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                     }
                     else
                     {
-                        if (caretOffset > i && caretOffset < index)
+                        if (caretOffset > i && caretOffset <= index)
                         {
                             return true;
                         }
@@ -360,7 +360,7 @@ namespace Pribemex.EvmeLin.WPFTools.Common.Control
                     }
                     else
                     {
-                        if (caretOffset > i && caretOffset < index)
+                        if (caretOffset > i && caretOffset <= index)
                         {
                             return true;
                         }
